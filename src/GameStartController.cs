@@ -54,6 +54,12 @@ public class GameStartController : MonoBehaviour
         PlayerPrefs.SetInt(SharedPreferences.upgradeFrom, 0);
         PlayerPrefs.SetString("UGTutorialEnabled", "false");
         audio = GetComponent<AudioSource>();
+        // The saved mute setting is applied at launch, so the toggle survives restarts.
+        if (PlayerPrefs.GetString(SharedPreferences.IsAudioOff, "false") == "true")
+        {
+            AudioListener.volume = 0;
+            audioImager.sprite = audioOffImage;
+        }
 
         if (PlayerPrefs.GetString("ShowStore", "NO") == "YES")
         {

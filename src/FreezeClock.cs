@@ -1,0 +1,6 @@
+using UnityEngine;
+
+// TEMPORARY skeleton so the build runs; the level/lesson work replaces it.
+public class FreezeClock : MonoBehaviour
+{
+}

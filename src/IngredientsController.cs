@@ -1,0 +1,7 @@
+using UnityEngine;
+
+// TEMPORARY skeleton so the build runs; the level/lesson work replaces it.
+public class IngredientsController : MonoBehaviour
+{
+	public static bool itemIsInHand;
+}
