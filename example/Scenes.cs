@@ -25,5 +25,6 @@ public static class Scenes
         MapScene.RegisterPrefabs();
         LevelsScene.RegisterPrefabs();
         RestaurantScene.RegisterPrefabs();
+        StorePrefabs.Register();
     }
 }
