@@ -112,6 +112,27 @@ public class DishRefillBar : MonoBehaviour {
 			}
 		}
 	}
+	/// <summary>
+	/// A refill button (RefillButtons/Refill0N, tray index order) asks for a refill; its gems button
+	/// pays to make the running refill fast.
+	/// </summary>
+	public void RefillButtonPressed(int index)
+	{
+		if (MainRefillBar[index].activeSelf) return;
+		PlayerPrefs.SetString(SharedPreferences.isRefillBarActive[index], "true");
+		GemsBtn[index].SetActive(true);
+		IngredientsController.Lesson("refill", 0);
+	}
+
+	public void GemsButtonPressed(int index)
+	{
+		IngredientsController.Lesson("refilled", 0);
+		int gems = PlayerPrefs.GetInt(SharedPreferences.diamondsCount);
+		if (!MainRefillBar[index].activeSelf || gems < GameData.NoOfGemsRequiredToRefillFAST) return;
+		PlayerPrefs.SetInt(SharedPreferences.diamondsCount, gems - GameData.NoOfGemsRequiredToRefillFAST);
+		PlayerPrefs.SetString(SharedPreferences.RefillWithGems[index], "true");
+	}
+
 	public void AddRequiredItems(int index)
 	{
 			if (index == 0) 

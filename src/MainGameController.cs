@@ -275,6 +275,11 @@ public class MainGameController : MonoBehaviour
 
     public void SetDishCounters()
     {
+        // Each tray starts with one refill's worth per servings upgrade level (column 0 main, 1 appetizer).
+        DishCounter.SetMainDishPart01(GameData.NoOfDishesToAddWhenRefill * mainIngredientsInfo[0].MaxCount);
+        DishCounter.SetMainDishPart02(GameData.NoOfDishesToAddWhenRefill * mainIngredientsInfo[0].MaxCount);
+        DishCounter.SetAppetizerPart01(GameData.NoOfDishesToAddWhenRefill * mainIngredientsInfo[1].MaxCount);
+        DishCounter.SetAppetizerPart02(GameData.NoOfDishesToAddWhenRefill * mainIngredientsInfo[1].MaxCount);
     }
 
     void Init()

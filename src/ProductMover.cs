@@ -34,9 +34,11 @@ public class ProductMover : MonoBehaviour {
         if (Input.GetMouseButton(0) && canGetDragged)
         {
             followInputPosition();
+            changePlateColor();
         }
         if (!Input.GetMouseButton(0) && !(Input.touches.Length >= 1) && !isFinished)
         {
+            checkCorrectPlacement();
         }
     }
 

@@ -1,0 +1,50 @@
+// Test helper for a level: what a player does to get into a restaurant level, with the level-start
+// lessons already done so a plain level runs.
+using UnityEngine;
+using UnityEngine.StandIn;
+
+public static class LevelPlay
+{
+    /// <summary>Start screen, then the restaurant's level as LevelsController.StartLevel starts it.</summary>
+    public static void Start(int restaurant, int level)
+    {
+        Play.StartScreen();
+        for (int i = 0; i < 5; i++) PlayerPrefs.SetInt(SharedPreferences.tutorialCompleted[restaurant, i], 1);
+        PlayerPrefs.SetString(SharedPreferences.SideOrderTut[restaurant], "true");
+        PlayerPrefs.SetString(SharedPreferences.FirstTimeRefill, "true");
+        PlayerPrefs.SetString("FreezePatienceCompleted", "true");
+        PlayerPrefs.SetString(SharedPreferences.KitchUpgradeTut[restaurant], "true");
+        Build.Add<GameData>("GameData");
+        MapController.selectedRestaurant = restaurant;
+        LevelsController.selectedLevel = level;
+        PlayerPrefs.SetInt(SharedPreferences.selectedLevel, level + 1);
+        MainGameController.gameTimer = GameData.TimePerLevel[level];
+        MainGameController.mission = GameData.levelMissionsRequirement[level, 0];
+        Engine.LoadScene(Scenes.Names[4 + restaurant]);
+        Engine.Frame();
+    }
+
+    /// <summary>Waits (at most the given seconds) until the condition holds.</summary>
+    public static bool Until(System.Func<bool> condition, float seconds = 30f)
+    {
+        for (float t = 0; t < seconds && !condition(); t += 0.02f) Engine.Frame();
+        return condition();
+    }
+
+    /// <summary>The customers in the room (tag customer).</summary>
+    public static CustomerController[] Customers() =>
+        System.Array.ConvertAll(GameObject.FindGameObjectsWithTag("customer"), g => g.GetComponent<CustomerController>());
+
+    /// <summary>Cooks (or bakes) one main dish (0) or appetizer (1) and drags it to the plate.</summary>
+    public static void Serve(int dish)
+    {
+        string name = dish == 0 ? "Main" : "Appetizer";
+        bool bake = MapController.selectedRestaurant == 1 || MapController.selectedRestaurant == 3;
+        Commands.Tap("IngredientsHolder/Ingredient-0" + (dish + 1));
+        Commands.Tap("IngredientsHolder/Ingredient-0" + (dish + 3));
+        if (bake) Commands.Drag("KitchenWare/" + (dish + 1) + "_1/" + name, "KitchenWare/" + (dish + 3) + "_1");
+        Commands.Wait(3.2f);
+        if (!bake) Commands.Drag("KitchenWare/" + (dish + 3) + "_1/" + name, "KitchenWare/" + (dish + 1) + "_1");
+        Commands.Drag("KitchenWare/" + (dish + (bake ? 3 : 1)) + "_1/" + name, "ServerPlate");
+    }
+}
