@@ -126,7 +126,6 @@ public class DishRefillBar : MonoBehaviour {
 
 	public void GemsButtonPressed(int index)
 	{
-		IngredientsController.Lesson("refilled", 0);
 		int gems = PlayerPrefs.GetInt(SharedPreferences.diamondsCount);
 		if (!MainRefillBar[index].activeSelf || gems < GameData.NoOfGemsRequiredToRefillFAST) return;
 		PlayerPrefs.SetInt(SharedPreferences.diamondsCount, gems - GameData.NoOfGemsRequiredToRefillFAST);

@@ -314,7 +314,7 @@ public class IngredientsController : MonoBehaviour
 		{
 			switch (action + dishID + "@" + cook.stepID)
 			{
-				case "part10@1": case "part11@7": case "cooked0@2": case "cooked1@8": case "drink0@18": case "refill0@11":
+				case "part10@1": case "part11@7": case "cooked0@2": case "cooked1@8": case "drink0@18":
 					cook.PropogateToNextStep();
 					cook.RunBasicTutorialWithStepID(cook.stepID);
 					break;
@@ -323,14 +323,14 @@ public class IngredientsController : MonoBehaviour
 				case "dish0@3": cook.Dish1Cooked(); break;
 				case "dish1@9": cook.Dish2Cooked(); break;
 				case "glass0@19": cook.FinishTutorialSteps(); break;
-				case "refilled0@12": cook.FinishRefillButtonTut(); break;
+				case "refill0@11": cook.FinishRefillButtonTut(); break;
 			}
 		}
 		else if (bake != null && bake.isTutorialActive)
 		{
 			switch (action + dishID + "@" + bake.stepID)
 			{
-				case "part10@1": case "part11@11": case "part20@2": case "part21@12": case "drink0@26": case "refill0@19":
+				case "part10@1": case "part11@11": case "part20@2": case "part21@12": case "drink0@26":
 					bake.PropogateToNextStep();
 					bake.RunBasicTutorialWithStepID(bake.stepID);
 					break;
@@ -340,7 +340,7 @@ public class IngredientsController : MonoBehaviour
 				case "baked1@13": bake.Dish2Cooked(); break;
 				case "served0@8": bake.stepID = 11; bake.RunBasicTutorialWithStepID(11); break;
 				case "glass0@27": bake.FinishTutorialSteps(); break;
-				case "refilled0@20": bake.FinishRefillButtonTut(); break;
+				case "refill0@19": bake.FinishRefillButtonTut(); break;
 			}
 		}
 	}
