@@ -527,8 +527,7 @@ public class TutorialControllerBake : MonoBehaviour {
 				break;
 			
 			case 19:
-				// Points at the restock button of the first main-dish part that has run out. If
-				// neither count is below 1, RefillBtn keeps whatever it held before.
+				// Points at the restock button of the first tray that has run out.
 				int Dish1 = DishCounter.GetMainDishPart01 ();
 				int Dish2 = DishCounter.GetMainDishPart02 ();
 				if (Dish1 < 1) {
@@ -536,6 +535,8 @@ public class TutorialControllerBake : MonoBehaviour {
 					
 				} else if (Dish2 < 1) {
 					RefillBtn = GameObject.Find ("RefillButtons/Refill03").gameObject;
+				} else {
+					RefillBtn = GameObject.Find (DishCounter.GetAppetizerPart01 () < 1 ? "RefillButtons/Refill02" : "RefillButtons/Refill04").gameObject;
 				}	
 
 				screenCord = Cam.WorldToViewportPoint (RefillBtn.transform.position);

@@ -509,9 +509,7 @@ public class TutorialControllerCook : MonoBehaviour
                 int dish1 = DishCounter.GetMainDishPart01();
                 int dish2 = DishCounter.GetMainDishPart02();
 
-                // The restock button shown depends on which ingredient has run out. If neither
-                // count is below 1, RefillBtn keeps its earlier value, and on the first use that
-                // value is null.
+                // The restock button shown is the one of the first tray that has run out.
                 if (dish1 < 1)
                 {
                     RefillBtn = GameObject.Find("RefillButtons/Refill01").gameObject;
@@ -519,6 +517,10 @@ public class TutorialControllerCook : MonoBehaviour
                 else if (dish2 < 1)
                 {
                     RefillBtn = GameObject.Find("RefillButtons/Refill03").gameObject;
+                }
+                else
+                {
+                    RefillBtn = GameObject.Find(DishCounter.GetAppetizerPart01() < 1 ? "RefillButtons/Refill02" : "RefillButtons/Refill04").gameObject;
                 }
 
                 ViewportPosition = Cam.WorldToViewportPoint(RefillBtn.transform.position);
