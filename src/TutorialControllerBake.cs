@@ -683,6 +683,8 @@ public class TutorialControllerBake : MonoBehaviour {
 
                         case 24:
                                 PauseTime ();
+                                OKBtn.SetActive (true);
+                                TutName = "sideorder";
                                 sideOrder = GameObject.Find ("SideOrder/SideOrderDish");
 
                                         screenCord = Cam.WorldToViewportPoint (sideOrder.transform.position);
