@@ -529,7 +529,7 @@ public class MainGameController : MonoBehaviour
                     tutorialManager.GetComponent<TutorialControllerBake>().ShowTutorialWithID(TutorialControllerBake.TutorialType.Tut_Basic);
                 }
             }
-            else if (LevelsController.selectedLevel == GameData.unlockMainDishDressing2AtLevel && PlayerPrefs.GetInt(SharedPreferences.tutorialCompleted[MapController.selectedRestaurant, 3], 0) == 0)
+            else if (LevelsController.selectedLevel == GameData.unlockMainDishDressing2AtLevel && MapController.selectedRestaurant != 4 && PlayerPrefs.GetInt(SharedPreferences.tutorialCompleted[MapController.selectedRestaurant, 3], 0) == 0)
             {
                 Debug.Log("run dressing2 tutorial");
                 tutorialManager = GameObject.Find("TutorialManager");
