@@ -166,7 +166,11 @@ public static class RestaurantScene
         pauseManager.quiteText = Build.Text("QuitText", pausePopup, "Quit? You lose a life.").gameObject;
         pauseManager.quiteText.SetActive(false);
 
-        Build.Obj("Tutorial-KitchenUpgrade").AddComponent<TutorialKitchenUpgrade>();
+        // The kitchen-upgrade lesson's hints: at the end popup's upgrade button, then at the upgrade screen's.
+        var kitchenLesson = Build.Obj("Tutorial-KitchenUpgrade");
+        kitchenLesson.AddComponent<TutorialKitchenUpgrade>();
+        Build.Text("Text", Build.Obj("UpgradeHint", kitchenLesson, false), "Here are 1000 coins: tap Upgrade to make your kitchen better!");
+        Build.Text("Text", Build.Obj("BuyHint", kitchenLesson, false), "Pick an item and tap Upgrade.");
         Build.Obj("Window", Build.Obj("Achievements-Canvas"), false);
         Find(c, "UpgradeKitchenPopup").AddComponent<KitchenUpgradeController>();
     }
