@@ -6,7 +6,7 @@ using UnityEngine.StandIn;
 public static class LevelPlay
 {
     /// <summary>Start screen, then the restaurant's level as LevelsController.StartLevel starts it.</summary>
-    public static void Start(int restaurant, int level)
+    public static void Start(int restaurant, int level, System.Action presets = null)
     {
         Play.StartScreen();
         for (int i = 0; i < 5; i++) PlayerPrefs.SetInt(SharedPreferences.tutorialCompleted[restaurant, i], 1);
@@ -14,11 +14,12 @@ public static class LevelPlay
         PlayerPrefs.SetString(SharedPreferences.FirstTimeRefill, "true");
         PlayerPrefs.SetString("FreezePatienceCompleted", "true");
         PlayerPrefs.SetString(SharedPreferences.KitchUpgradeTut[restaurant], "true");
+        presets?.Invoke();
         Build.Add<GameData>("GameData");
         MapController.selectedRestaurant = restaurant;
         LevelsController.selectedLevel = level;
         PlayerPrefs.SetInt(SharedPreferences.selectedLevel, level + 1);
-        MainGameController.gameTimer = GameData.TimePerLevel[level];
+        MainGameController.gameTimer = PlayerPrefs.GetString(SharedPreferences.isTime30Purchased) == "true" ? GameData.TimePerLevelWith30Update[level] : GameData.TimePerLevel[level];
         MainGameController.mission = GameData.levelMissionsRequirement[level, 0];
         Engine.LoadScene(Scenes.Names[4 + restaurant]);
         Engine.Frame();
