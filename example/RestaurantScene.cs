@@ -62,7 +62,9 @@ public static class RestaurantScene
         sideDish.AddComponent<IngredientsController>().factoryID = 8;
         Build.Obj("ServerPlate", null, true, "serverPlate").At(0f, 0.8f).AddComponent<MeshRenderer>();
         Build.Obj("TrashBin", null, true, "trashbin").At(7.5f, -0.8f);
-        Build.Obj("TimeEndBell").AddComponent<AudioSource>().enabled = false;
+        var bell = Build.Obj("TimeEndBell").AddComponent<AudioSource>();
+        bell.clip = new AudioClip { name = "bell", length = 10f };
+        bell.enabled = false;
 
         // Refill buttons, bars (with the fill image and the gems button) and empty-tray marks, in the
         // refill bar's tray order: 0 main part 1, 1 appetizer part 1, 2 main part 2, 3 appetizer part 2.

@@ -78,9 +78,7 @@ public class DishRefillBar : MonoBehaviour {
 		int NoOfStepsToComplete = 4;
 		float division = (float)1.0f;
 		float Speed = 0.1f;
-		// Items are added both at the start and again when the bar completes, so one refill calls
-		// the refill method twice.
-		AddRequiredItems (index);
+		// Items are added once, when the bar completes.
 
 
 		while (loadingAmount <=division)
@@ -162,9 +160,10 @@ public class DishRefillBar : MonoBehaviour {
 		int getAppetizerPart1=DishCounter.GetAppetizerPart01 ();
 		int getAppetizerPart2=DishCounter.GetAppetizerPart02 ();
 
+		// A tray's refill button stays hidden while its bar fills.
 		if (getMainDishPart1 < 1)
         {
-			RefillBtn[0].SetActive(true);
+			RefillBtn[0].SetActive(!MainRefillBar[0].activeSelf);
 			EmptyTray [0].SetActive(true);
         }
   else
@@ -175,7 +174,7 @@ public class DishRefillBar : MonoBehaviour {
 				
         
 		if (getAppetizerPart1 < 1) {
-			RefillBtn[1].SetActive(true);
+			RefillBtn[1].SetActive(!MainRefillBar[1].activeSelf);
 			EmptyTray [1].SetActive(true);
 		} 
 		else
@@ -187,7 +186,7 @@ public class DishRefillBar : MonoBehaviour {
 
 		if (getMainDishPart2 < 1) 
 		{
-			RefillBtn[2].SetActive(true);
+			RefillBtn[2].SetActive(!MainRefillBar[2].activeSelf);
 			EmptyTray [2].SetActive(true);
 		} 
 		else
@@ -199,7 +198,7 @@ public class DishRefillBar : MonoBehaviour {
 
 		if (getAppetizerPart2 <1)
         {
-			RefillBtn[3].SetActive(true);
+			RefillBtn[3].SetActive(!MainRefillBar[3].activeSelf);
 			EmptyTray [3].SetActive(true);
         }
   else

@@ -173,6 +173,7 @@ public class MainGameController : MonoBehaviour
         StartCoroutine(ShowMsgtoPickCoins());
 
         StartCoroutine(ShowFreezePatienceTutorial());
+        StartCoroutine(ShowStopTimeTutorial());
 
         // Both freeze clocks stay off until a freeze is bought.
         GetComponent<TimerClock>().enabled = false;
@@ -195,14 +196,10 @@ public class MainGameController : MonoBehaviour
 
 
         levelInfo.text = mission.ToString();
-        // The start popup shows the time the player will actually get. With gameTimer 90 and the
-        // 30-second purchase it shows 60, and with the unlimited purchase it shows text only.
+        // The start popup shows the time the player will actually get: gameTimer already holds the
+        // 30-second purchase, and with the unlimited purchase it shows text only.
         if (PlayerPrefs.GetString(SharedPreferences.isUnlimitedTimePurchased) != "true")
         {
-            if (PlayerPrefs.GetString(SharedPreferences.isTime30Purchased) == "true")
-            {
-                popupTimer = gameTimer - 30;
-            }
             timerInfo.text = popupTimer.ToString();
         }
         else
@@ -606,8 +603,9 @@ public class MainGameController : MonoBehaviour
 
     void Update()
     {
-        // This starts a new coroutine every frame. Each one checks the ad-reward flag after 1 s,
-        // and the first check that sees the flag clears it, so the reward is granted once.
+        // This starts a new coroutine every frame. Each one checks the ad-reward flag on the next
+        // frame, also while a popup holds time at 0, and the first check that sees the flag
+        // clears it, so the reward is granted once.
         StartCoroutine(RewardGemsAfterAd());
 
         str = "You have done your " + PlayerPrefs.GetInt(SharedPreferences.CollectableAchievements) + " Achievements. Go and share with your Firneds.";
@@ -966,8 +964,8 @@ public class MainGameController : MonoBehaviour
             }
             else
             {
+                // Update's latch starts processGameFinish, once.
                 gameIsFinished = true;
-                StartCoroutine(processGameFinish());
             }
         }
 
@@ -1034,8 +1032,7 @@ public class MainGameController : MonoBehaviour
         int SOcounter = PlayerPrefs.GetInt(SharedPreferences.SOcounter, 0);
         int AdsPopupCounter = PlayerPrefs.GetInt(SharedPreferences.newRemoveAdsCounter, 0);
 
-        // The guard keeps the game-over counters from growing twice if this routine is started
-        // more than once in the same level.
+        // The guard keeps the game-over counters from growing twice in the same level.
         if (!gameOverCounterUpdated)
         {
             gameOverCounter++;
@@ -1718,9 +1715,9 @@ public class MainGameController : MonoBehaviour
 
     IEnumerator RewardGemsAfterAd()
     {
-        yield return new WaitForSeconds(1f);
-        // Completing the ad applies the freeze for whichever buy-gems popup is still open. The
-        // timer popup takes priority if both are open.
+        yield return null;
+        // Completing the ad pays the gems of the freeze for whichever buy-gems popup is still
+        // open, and applies it. The timer popup takes priority if both are open.
         if (PlayerPrefs.GetString(SharedPreferences.isFreezeAdFinished) == "true")
         {
             PlayerPrefs.SetString(SharedPreferences.isFreezeAdFinished, "false");
@@ -1728,12 +1725,14 @@ public class MainGameController : MonoBehaviour
             {
                 Debug.Log("Timer Popup Activated Now.");
                 BuyGemsPopupForTimer.SetActive(false);
+                PlayerPrefs.SetInt(SharedPreferences.diamondsCount, PlayerPrefs.GetInt(SharedPreferences.diamondsCount) + GameData.NoOfGemsRequiredToStopTimer);
                 FreezeTime();
             }
             else if(BuyGemsPopupForPatience.activeInHierarchy)
             {
                 Debug.Log("Patience Popup Activated Now.");
                 BuyGemsPopupForPatience.SetActive(false);
+                PlayerPrefs.SetInt(SharedPreferences.diamondsCount, PlayerPrefs.GetInt(SharedPreferences.diamondsCount) + GameData.NoOfGemsRequiredToFreezePatience);
                 FreezeCustomerPatience();
             }
         }

@@ -84,7 +84,7 @@ public class PauseManager : MonoBehaviour
                     PauseGame();
 					break;
 				case Page.PAUSE:
-					UnPauseGame();
+					CrossPressed();
                     break;
                 default:
                     currentPage = Page.PLAY;
