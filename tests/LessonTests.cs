@@ -151,4 +151,15 @@ public class LessonTests
         Assert.Empty(LevelPlay.Customers());
         Assert.Equal("Freezed", Play.Text("Canvas/InGameUI/TimerBackground/Timer-Label"));
     }
+
+    [Fact]
+    public void Restaurant_4_announces_no_second_dressing_as_it_has_none()
+    {
+        LevelPlay.Start(4, 5, () => PlayerPrefs.SetInt(SharedPreferences.tutorialCompleted[4, 3], 0));
+        Commands.Wait(6f);
+        Assert.False(Play.Active("TutImageTopRight"));
+        Assert.False(Play.Active("DressingsHolder/Dressing2"));
+        Assert.NotEmpty(LevelPlay.Customers());
+        Assert.Empty(Engine.Errors);
+    }
 }
