@@ -86,7 +86,7 @@ public class IngredientsController : MonoBehaviour
 					Lesson("cooked", dish);
 				}
 			}
-			else if (timer >= cookingTime + burningTime)
+			else if (timer >= cookingTime + burningTime && !LessonOn())
 			{
 				if (state == "dish")
 				{
@@ -298,6 +298,16 @@ public class IngredientsController : MonoBehaviour
 		if (factoryID == 2) DishCounter.AddAppetizerPart01(-1);
 		if (factoryID == 3) DishCounter.AddMainDishPart02(-1);
 		if (factoryID == 4) DishCounter.AddAppetizerPart02(-1);
+	}
+
+	/// <summary>
+	/// Nothing burns while a lesson is on: its trays stay locked, so a burnt part could not be made again.
+	/// </summary>
+	static bool LessonOn()
+	{
+		GameObject manager = GameObject.Find("TutorialManager");
+		return manager != null && ((manager.GetComponent<TutorialControllerCook>() != null && manager.GetComponent<TutorialControllerCook>().isTutorialActive)
+			|| (manager.GetComponent<TutorialControllerBake>() != null && manager.GetComponent<TutorialControllerBake>().isTutorialActive));
 	}
 
 	/// <summary>
