@@ -143,13 +143,19 @@ public class LessonTests
     }
 
     [Fact]
-    public void A_lesson_holds_customers_until_it_ends()
+    public void A_lesson_waits_for_the_player_holding_customers_and_burning_nothing()
     {
         LevelPlay.Start(2, 0, () => PlayerPrefs.SetInt(SharedPreferences.tutorialCompleted[2, 0], 0));
+        Commands.Wait(5f);
+        Commands.Tap("IngredientsHolder/Ingredient-01");
+        Commands.Tap("IngredientsHolder/Ingredient-03");
         Commands.Wait(30f);
-        Assert.Equal("Click on asparagus & hot sauce to place inside the plate", Top);
+        Assert.Equal("Drag the fish onto the plate", Top);
+        Assert.Equal("cooked", Play.Text("KitchenWare/3_1/Main"));
         Assert.Empty(LevelPlay.Customers());
         Assert.Equal("Freezed", Play.Text("Canvas/InGameUI/TimerBackground/Timer-Label"));
+        Commands.Drag("KitchenWare/3_1/Main", "KitchenWare/1_1");
+        Assert.Equal("Done", Top);
     }
 
     [Fact]
