@@ -169,7 +169,9 @@ public static class RestaurantScene
         pauseManager.quiteText.SetActive(false);
 
         Build.Obj("Tutorial-KitchenUpgrade").AddComponent<TutorialKitchenUpgrade>();
-        Build.Obj("Window", Build.Obj("Achievements-Canvas"), false);
+        var achievements = Build.Obj("Achievements-Canvas");
+        Build.Obj("Window", achievements, false);
+        achievements.AddComponent<AchievementsScript>();
         Find(c, "UpgradeKitchenPopup").AddComponent<KitchenUpgradeController>();
     }
 

@@ -239,6 +239,8 @@ public class LevelTests
         Assert.Equal("4 / 22", Play.Text("Canvas/InGameUI/AchievementBackground/Achievement-Label"));
         Commands.Press("MainGameController.onAchievementButtonInsideRestaurants");
         Assert.True(Play.Active("Achievements-Canvas/Window"));
+        Commands.Wait(1f);
+        Assert.Empty(Engine.Errors);
     }
 
     [Fact]
