@@ -83,6 +83,7 @@ public class KitchenUpgradeController : MonoBehaviour
 			selectedRowID = 1;
 			AudioS1 = GetComponent<AudioSource> ();
 			kitchenUpgradePopup = GameObject.Find ("Canvas").transform.Find ("UpgradeKitchenPopup").gameObject;
+			specialUpgradesPopup = GameObject.Find ("Canvas").transform.Find ("SpecialUpgradesPopup").gameObject;
 			// Only one set of popups exists per scene. The level selection scene has the
 			// start-level popup, and gameplay has the end and win popups.
 			if (LevelsController.isLevelSelectionScene) {
@@ -563,9 +564,9 @@ public class KitchenUpgradeController : MonoBehaviour
 			buyUnlockButtonSound ();
         itemID = itemID - 1;
         Debug.Log("SpecialUpgradesItemPurchased()");
-        // The special upgrade is saved as unlocked only with at least 150 XP in that slot and at
-        // least 3000 coins.
-        if ((PlayerPrefs.GetInt(SharedPreferences.individualRestaurantsXp[itemID], 0) >= 150) && (PlayerPrefs.GetInt(SharedPreferences.coinsCount, 0) >= 3000))
+        // The special upgrade is saved as unlocked only with at least 150 XP earned in this
+        // restaurant and at least 3000 coins.
+        if ((PlayerPrefs.GetInt(SharedPreferences.individualRestaurantsXp[MapController.selectedRestaurant], 0) >= 150) && (PlayerPrefs.GetInt(SharedPreferences.coinsCount, 0) >= 3000))
         {
 						PlayerPrefs.SetInt (SharedPreferences.specialUpgrades [MapController.selectedRestaurant, itemID], 1);
         }
