@@ -209,6 +209,12 @@ public class MapController : MonoBehaviour {
 			StartCoroutine(RunSPBtnAnimation());
 		}
 
+		// The map lesson starts for a player who has not finished it; its last step saves "completed".
+		if (PlayerPrefs.GetString(SharedPreferences.ResLayerTutorial) != "completed")
+		{
+			FindObjectOfType<RestaurantLayerTutorial>().showTutorial();
+		}
+
 		// Startup ads are requested last, after the screen and any daily reward popup are set up.
 		AdManager.Instance.ShowStartupAds();
 	}
@@ -512,9 +518,8 @@ public class MapController : MonoBehaviour {
 
 	private void startSelectedRestaurant(GameObject restaurant)
 	{
-		// A life count of zero still passes this test. Only a negative value opens the no-life
-		// popup.
-		if (InitScript.Instance.GetLife() >= 0)
+		// A player with no lives left gets the no-life popup instead.
+		if (InitScript.Instance.GetLife() > 0)
 		{
 
 			// The restaurant index is read from the GameObject name, from the first digit to the
@@ -724,6 +729,8 @@ public class MapController : MonoBehaviour {
 	/// </summary>
 	public void LockedRestaurantPopupUnlockClicked()
 	{
+		// Saved first, so the "already unlocked" branches also hand LevelsLayer this restaurant.
+		PlayerPrefs.SetInt(SharedPreferences.selectedRestaurant, selectedRestaurant);
 		//0 Restaurant
 		if (selectedRestaurant == 0 && PlayerPrefs.GetString(SharedPreferences.isRestaurant0Unlocked, "no") == "yes")
 		{
@@ -1195,6 +1202,7 @@ public class MapController : MonoBehaviour {
 		PlayerPrefs.SetString("StoreReward" , RewardType);
 
         ShowOptions adshowoption = new ShowOptions();
+        adshowoption.resultCallback = AdCallbackhanler;
 
         //IF Unity Ads are initialized and ready to show an ad.
         if (Advertisement.IsReady())

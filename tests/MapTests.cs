@@ -227,6 +227,7 @@ public class MapTests
         Assert.False(Play.Active("Canvas/NextTip"));
         Assert.Equal("completed", PlayerPrefs.GetString(SharedPreferences.ResLayerTutorial));
         Commands.Press("MapController.MenuClicked");
+        Commands.Wait(0.1f);
         Commands.Press("GameStartController.PlayGameButton");
         Commands.Wait(0.5f);
         Assert.False(Play.Active("Canvas/NextTip"));
