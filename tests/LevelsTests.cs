@@ -4,8 +4,10 @@ using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
 
-public class LevelsTests
+public class LevelsTests : IDisposable
 {
+    /// <summary>No game script threw during the test.</summary>
+    public void Dispose() => Assert.True(Engine.Errors.Count == 0, string.Join("\n", Engine.Errors));
     static void Levels(Action prefs = null)
     {
         MapTests.Map(prefs);
@@ -39,7 +41,6 @@ public class LevelsTests
         Assert.True(Play.Active("Content/2/Text"));
         Assert.False(Play.Active("Content/3/Text"));
         Assert.Equal(2, Int(SharedPreferences.latestUnlockedLevel));
-        Assert.Empty(Engine.Errors);
     }
 
     [Fact]
@@ -150,6 +151,5 @@ public class LevelsTests
         Commands.Press("KitchenUpgradeController.SpecialUpgradesCrossButton");
         Assert.False(Play.Active("Canvas/SpecialUpgradesPopup"));
         Assert.True(Play.Active("Canvas/SelectLevel-Popup"));
-        Assert.Empty(Engine.Errors);
     }
 }

@@ -7,8 +7,10 @@ using UnityEngine.StandIn;
 using UnityEngine.UI;
 using Xunit;
 
-public class MapTests
+public class MapTests : IDisposable
 {
+    /// <summary>No game script threw during the test.</summary>
+    public void Dispose() => Assert.True(Engine.Errors.Count == 0, string.Join("\n", Engine.Errors));
     /// <summary>A saved game (canRate as the remote config gives it) on the start screen, then Play.</summary>
     internal static void Map(Action prefs = null, bool lessonDone = true)
     {
@@ -36,7 +38,6 @@ public class MapTests
         Assert.Equal(new[] { "1200", "7", "30" }, new[] { Play.Text("Coins-Text"), Play.Text("Diamonds-Text"), Play.Text("Xp-Text") });
         Assert.Equal("unlockedRestaurant4", Commands.Lookup("Restaurant4").GetComponent<Renderer>().material.name);
         Assert.True(Play.Active("Canvas/Hand"));
-        Assert.Empty(Engine.Errors);
     }
 
     [Fact]
@@ -183,7 +184,6 @@ public class MapTests
         Assert.True(Play.Active("StaticSceneObjects"));
         Commands.Press("MapController.MenuClicked");
         Assert.Equal("GameStartLayer", Engine.SceneName);
-        Assert.Empty(Engine.Errors);
     }
 
     [Fact]
