@@ -1,0 +1,137 @@
+// Boot, start screen, sound and screen: jobs B1-B5, X1, X2.
+using System.IO;
+using System.Linq;
+using ChartboostSDK;
+using UnityEngine;
+using UnityEngine.StandIn;
+using Xunit;
+
+public class StartTests
+{
+    [Fact]
+    public void LoadingBarFillsThenOpensTheStartScreen()
+    {
+        Play.Fresh();
+        Engine.LoadScene(Scenes.Names[0]);
+        Commands.Wait(1f);
+        Assert.Equal("Loading", Engine.SceneName);
+        Assert.Equal("50%", Play.Text("Canvas/Percent"));
+        Commands.Wait(1.5f);
+        Assert.Equal("GameStartLayer", Engine.SceneName);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void FirstLaunchIsRecordedOnceAndPlayOpensTheMap()
+    {
+        Play.StartScreen();
+        Engine.LoadScene("GameStartLayer");
+        Engine.Frame();
+        Assert.Single(StandInAnalytics.Events, e => e.name == "Game_is_Downloaded");
+        Assert.Equal("false", PlayerPrefs.GetString("GameInstalledFirstTime"));
+        Commands.Press("GameStartController.PlayGameButton");
+        Commands.Wait(0.2f);
+        Assert.Equal("RestaurantsLayer", Engine.SceneName);
+        Assert.Equal("RestaurantsLayer", PlayerPrefs.GetString(SharedPreferences.SceneToBeLoaded));
+    }
+
+    [Fact]
+    public void MuteSilencesAllSoundAndHoldsAfterARestart()
+    {
+        Play.StartScreen();
+        Commands.Press("GameStartController.AudioBtnPressed");
+        Assert.Equal(0f, AudioListener.volume);
+        string prefs = Path.GetTempFileName();
+        PlayerPrefs.SaveFile(prefs);
+
+        Play.Fresh();
+        PlayerPrefs.LoadFile(prefs);
+        Engine.LoadScene("GameStartLayer");
+        Engine.Frame();
+        Assert.Equal(0f, AudioListener.volume);
+        Assert.Equal("audio-off", Commands.Lookup("Canvas/GameStartUI/AudioBtn").GetComponent<UnityEngine.UI.Image>().sprite.name);
+        Commands.Press("GameStartController.AudioBtnPressed");
+        Assert.Equal(1f, AudioListener.volume);
+        Assert.Equal("false", PlayerPrefs.GetString(SharedPreferences.IsAudioOff));
+    }
+
+    [Fact]
+    public void ResetWipesSavedProgress()
+    {
+        Play.StartScreen();
+        PlayerPrefs.SetInt(SharedPreferences.coinsCount, 500);
+        Commands.Press("GameStartController.ResetButtonClicked");
+        Assert.Equal(0, PlayerPrefs.GetInt(SharedPreferences.coinsCount));
+        Assert.Empty(PlayerPrefs.Lines());
+    }
+
+    [Fact]
+    public void RateUsAndMoreGamesReachTheStoreAndTheAdNetwork()
+    {
+        Play.StartScreen();
+        Commands.Press("GameStartController.RateBtn");
+        Assert.Equal(new[] { "https://apps.example/app/cooking-game" }, Engine.OpenedUrls);
+        Assert.Equal("true", PlayerPrefs.GetString(SharedPreferences.rateUs));
+        Assert.Contains(StandInAnalytics.Events, e => e.name == "Rate Us");
+        Commands.Press("GameStartController.MoreGamesButton");
+        Assert.Single(Chartboost.standInRequests);
+    }
+
+    [Fact]
+    public void CrossPromotionOpensItsAddressOnYesOnlyAndClosesEitherWay()
+    {
+        Play.StartScreen();
+        PlayerPrefs.SetString(SharedPreferences.canShowCustomPopup, "YES");
+        Commands.Press("GameStartController.ShowCustomPopup");
+        Assert.True(Play.Active("Canvas/CustomPopup"));
+        Commands.Press("GameStartController.OnCustomPopupButtons", "NO");
+        Assert.False(Play.Active("Canvas/CustomPopup"));
+        Assert.Empty(Engine.OpenedUrls);
+
+        Commands.Press("GameStartController.ShowCustomPopup");
+        Commands.Press("GameStartController.OnCustomPopupButtons", "YES");
+        Assert.False(Play.Active("Canvas/CustomPopup"));
+        Assert.Single(Engine.OpenedUrls);
+        Commands.Press("GameStartController.ShowCustomPopup");
+        Assert.False(Play.Active("Canvas/CustomPopup"));
+    }
+
+    [Fact]
+    public void TheStoreOpensAndClosesFromTheStartScreen()
+    {
+        Play.StartScreen();
+        Commands.Press("GameStartController.StoreButton");
+        Assert.NotNull(Commands.Lookup("Canvas/StorePopUpNew(Clone)"));
+        Commands.Press("CoinsStore.HideStore");
+        Assert.Null(Commands.Lookup("Canvas/StorePopUpNew(Clone)", false));
+    }
+
+    [Fact]
+    public void MusicPlaysAtTheSavedVolumeAndEffectsAtTheEffectsVolume()
+    {
+        Play.Fresh();
+        PlayerPrefs.SetFloat(SharedPreferences.musicVolumn, 0.5f);
+        PlayerPrefs.SetFloat(SharedPreferences.effectsVolumn, 0.25f);
+        Engine.LoadScene("GameStartLayer");
+        Engine.Frame();
+        var tracks = AudioController.Instance.sceneBackgroundSounds;
+        Assert.True(tracks[0].isPlaying);
+        Assert.Equal(0.5f, tracks[0].volume);
+        Assert.DoesNotContain(tracks.Skip(1), t => t.isPlaying);
+        Commands.Press("GameStartController.PlayGameButton");
+        Assert.Equal(0.25f, Commands.Lookup("GameStartController").GetComponent<AudioSource>().lastOneShotVolume);
+    }
+
+    [Theory]
+    [InlineData(1334, 750, 1f)]
+    [InlineData(1024, 768, 0.9f)]
+    public void TheCameraKeepsItsAspectAndAFourByThreeScreenSqueezesTheLayout(int width, int height, float scaleY)
+    {
+        Play.Fresh();
+        Screen.SetResolution(width, height, true);
+        Engine.LoadScene("GameStartLayer");
+        Engine.Frame();
+        Assert.Equal(scaleY, Commands.Lookup("Canvas/Background").transform.localScale.y);
+        Assert.Equal(1334f / 750f, Camera.main.aspect);
+    }
+}
