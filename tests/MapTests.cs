@@ -11,6 +11,7 @@ public class MapTests : IDisposable
 {
     /// <summary>No game script threw during the test.</summary>
     public void Dispose() => Assert.True(Engine.Errors.Count == 0, string.Join("\n", Engine.Errors));
+
     /// <summary>A saved game (canRate as the remote config gives it) on the start screen, then Play.</summary>
     internal static void Map(Action prefs = null, bool lessonDone = true)
     {
@@ -38,6 +39,18 @@ public class MapTests : IDisposable
         Assert.Equal(new[] { "1200", "7", "30" }, new[] { Play.Text("Coins-Text"), Play.Text("Diamonds-Text"), Play.Text("Xp-Text") });
         Assert.Equal("unlockedRestaurant4", Commands.Lookup("Restaurant4").GetComponent<Renderer>().material.name);
         Assert.True(Play.Active("Canvas/Hand"));
+    }
+
+    [Fact]
+    public void M1_WithoutTheRemoteConfigNothingIsOpenAndRestaurant3UnlocksForNothing()
+    {
+        Map(() => PlayerPrefs.SetString(SharedPreferences.canRate, ""));
+        Assert.Equal("", PlayerPrefs.GetString(SharedPreferences.isRestaurant4Unlocked));
+        Commands.Tap("Restaurant3");
+        Commands.Press("MapController.LockedRestaurantPopupUnlockClicked");
+        Assert.Equal("LevelsLayer", Engine.SceneName);
+        Assert.Equal("yes", PlayerPrefs.GetString(SharedPreferences.isRestaurant3Unlocked));
+        Assert.Equal(0, Int(SharedPreferences.coinsCount));
     }
 
     [Fact]
