@@ -28,6 +28,11 @@ public static class GameStartScene
         start.CustomPopup = Build.Obj("CustomPopup", c, false);
         start.CustomPopup_Title = Build.Text("Title", start.CustomPopup);
         start.CustomPopup_Text = Build.Text("Text", start.CustomPopup);
+        // The in-scene store and the remove-ads popup (opened by RemoveAdsBtn) hide the start UI while open.
+        StorePrefabs.DiamondStore(canvas, ui);
+        var ads = Build.Add<AdsPopup>("AdsPopup", c, false);
+        ads.AdsPopupText = Build.Text("Text", ads.gameObject);
+        ads.gameObject.AddComponent<PopupHandler>().ObjectsToDisable = new[] { ui };
     }
 
     /// <summary>AudioController (eight scene tracks), billing, analytics, ads, lives and the plugin settings.</summary>
