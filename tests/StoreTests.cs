@@ -8,8 +8,11 @@ using UnityEngine.StandIn;
 using UnityEngine.UI;
 using Xunit;
 
-public class StoreTests
+public class StoreTests : IDisposable
 {
+    /// <summary>No game script threw during any test.</summary>
+    public void Dispose() => Assert.Empty(Engine.Errors);
+
     static int Coins => PlayerPrefs.GetInt(SharedPreferences.coinsCount);
     static int Gems => PlayerPrefs.GetInt(SharedPreferences.diamondsCount);
 
@@ -56,7 +59,6 @@ public class StoreTests
         Commands.Press("GameStartController.StoreButton");
         for (int id = 1; id <= 21; id++) Commands.Press("CoinsStore.BuyIAP", id.ToString());
         Assert.Equal(20, StandInStore.Requests.Distinct().Count());
-        Assert.Empty(Engine.Errors);
     }
 
     [Fact]
@@ -137,7 +139,6 @@ public class StoreTests
         Assert.False(Play.Active("10Customer/Collect/Text"));
         Commands.Press("AchievementsScript.closeAchievementWindow");
         Assert.False(Play.Active("AchievementsWindow"));
-        Assert.Empty(Engine.Errors);
     }
 
     [Fact]
@@ -179,7 +180,6 @@ public class StoreTests
         Assert.Equal("", PlayerPrefs.GetString(SharedPreferences.removeAds));
         Assert.Equal("", PlayerPrefs.GetString(SharedPreferences.isSpecialOfferPurchased));
         Assert.Equal((0, 0), (Coins, Gems));
-        Assert.Empty(Engine.Errors);
     }
 
     static readonly string[][] Grants =
