@@ -72,10 +72,19 @@ public class StoreTests : IDisposable
             Open("DiamondStore");
             Commands.Press("StoreController.BuyRemoveAds");
         });
-        Assert.Empty(changes);
-        Assert.Equal(21, StandInStore.Requests.Count);
-        Assert.Equal(21, StandInAnalytics.Events.Count(e => e.parameters[0].Equals("PaymentDeclined")));
         Assert.Equal("0", Play.Text("StorePopUpNew(Clone)/CoinsText"));
+        Commands.Press("GameStartController.PlayGameButton");
+        Commands.Wait(0.2f);
+        changes = changes.Concat(Changes(() =>
+        {
+            Commands.Press("MapController.BuyRemoveAds");
+            Commands.Press("MapController.showAWpopup");
+            Commands.Press("AWPopup.BuyAllWorld");
+            for (int n = 2; n <= 5; n++) Commands.Press("MapController.BuyRestaurant", n.ToString());
+        })).ToArray();
+        Assert.Equal(new[] { "fromAdsPopup=true" }, changes);
+        Assert.Equal(27, StandInStore.Requests.Count);
+        Assert.Equal(27, StandInAnalytics.Events.Count(e => e.parameters[0].Equals("PaymentDeclined")));
     }
 
     [Fact]
