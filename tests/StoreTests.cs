@@ -181,7 +181,10 @@ public class StoreTests : IDisposable
         Assert.Null(Commands.Lookup("AdsPopup", false));
         Assert.True(Play.Active("GameStartUI"));
         Assert.Equal(new[] { "video" }, Advertisement.standInShown);
-        Spawn("SpecialOfferPopUp");
+        PlayerPrefs.SetInt("SOCounter", 4);
+        Engine.LoadScene("LevelsLayer");
+        Engine.Frame();
+        Assert.True(Play.Active("Canvas/SpecialOfferPopUp(Clone)"));
         Commands.Press("SpPopup.BuySpecialOffer");
         Commands.Press("SpPopup.CloseSpPopup");
         Assert.Null(Commands.Lookup("SpecialOfferPopUp(Clone)", false));
