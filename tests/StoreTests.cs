@@ -31,12 +31,12 @@ public class StoreTests : IDisposable
         Engine.Frame();
     }
 
-    static GameObject Spawn(string prefab)
+    /// <summary>What the level's end does with the rate-for-reward popup: instantiates it under the Canvas.</summary>
+    static void Spawn(string prefab)
     {
         var p = (GameObject)UnityEngine.Object.Instantiate(Resources.Load<GameObject>(prefab));
         p.transform.SetParent(GameObject.Find("Canvas").transform, false);
         Engine.Frame();
-        return p;
     }
 
     /// <summary>A scene holding the achievements window, as the map and restaurant scenes compose it.</summary>
@@ -53,6 +53,7 @@ public class StoreTests : IDisposable
         Play.StartScreen();
         Commands.Press("GameStartController.PlayGameButton");
         Commands.Wait(0.2f);
+        Assert.Equal("RestaurantsLayer", Engine.SceneName);
         Engine.LoadScene("GameStartLayer");
         Engine.Frame();
         Assert.Single(Engine.Objects, g => g.GetComponent<Purchaser>() != null);
