@@ -7,7 +7,7 @@ using UnityEngine.UI;
 public static class StorePrefabs
 {
     /// <summary>The 22 milestone objects: AchievementsScript.CollectButton picks the reward by the name's prefix.</summary>
-    public static readonly string[] Milestones =
+    static readonly string[] Milestones =
     {
         "10Customer", "100Customer", "1000Customer", "10000Customer", "10Drinks", "100Drinks", "1000Drinks",
         "10Dishes", "100Dishes", "500Dishes", "1000Dishes", "100Coins", "1000Coins", "10000Coins",
@@ -50,7 +50,7 @@ public static class StorePrefabs
     public static GameObject AchievementsCanvas()
     {
         var root = Build.Obj("Achievements-Canvas");
-        var window = Build.Obj("AchievementsWindow", root, false);
+        var window = Build.Obj("Window", root, false);
         var popup = Build.Add<AchievementPopUpScript>("AchievementPopUp", root, false);
         popup.closeTime = 3f;
         Build.Text("Message", popup.gameObject, "Rewards are waiting!");

@@ -128,7 +128,7 @@ public class StoreTests : IDisposable
         PlayerPrefs.SetInt(SharedPreferences.totalCustomersServed, 12);
         PlayerPrefs.SetInt(SharedPreferences.totalTipEarned, 120);
         AchievementsScene();
-        Open("AchievementsWindow");
+        Open("Achievements-Canvas/Window");
         Assert.Equal("10 / 10", Play.Text("10Customer/Label"));
         Assert.Equal("12 / 100", Play.Text("100Customer/Label"));
         Assert.Equal(0.12f, Commands.Lookup("100Customer").GetComponent<Image>().fillAmount, 3);
@@ -139,7 +139,7 @@ public class StoreTests : IDisposable
         Assert.Equal(2, PlayerPrefs.GetInt(SharedPreferences.AchievementsGotNow));
         Commands.Wait(3f);
         Assert.False(Play.Active("Achievements-Canvas/AchievementPopUp"));
-        Open("AchievementsWindow");
+        Open("Achievements-Canvas/Window");
         Commands.Press("AchievementsScript.CollectButton", "10Customer");
         Commands.Press("AchievementsScript.CollectButton", "100Tips");
         Assert.Equal((10, 1), (Coins, Gems));
@@ -148,7 +148,7 @@ public class StoreTests : IDisposable
         Assert.Equal("Tick", collect.GetComponent<Image>().sprite.name);
         Assert.False(Play.Active("10Customer/Collect/Text"));
         Commands.Press("AchievementsScript.closeAchievementWindow");
-        Assert.False(Play.Active("AchievementsWindow"));
+        Assert.False(Play.Active("Achievements-Canvas/Window"));
     }
 
     [Fact]
