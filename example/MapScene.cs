@@ -1,6 +1,5 @@
 // RestaurantsLayer: the world map (MapController, its lesson, the all-worlds popup, achievements)
 // and the popups it loads from Resources.
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.StandIn;
 using UnityEngine.UI;
@@ -89,26 +88,7 @@ public static class MapScene
         (lesson.LockedRes1, lesson.LockedRes2, lesson.LockedRes3, lesson.LockedRes4) = (others[0], others[1], others[2], others[3]);
         lesson.unlockedRestaurantID = open;
 
-        Achievements();
-    }
-
-    /// <summary>Achievements-Canvas: child 0 the window with the 22 milestone images (a label, and a collect button).</summary>
-    static void Achievements()
-    {
-        var root = Build.Obj("Achievements-Canvas");
-        var window = Build.Obj("Window", root, false);
-        Build.Obj("AchievementPopUp", root, false);
-        var script = root.AddComponent<AchievementsScript>();
-        foreach (var f in typeof(AchievementsScript).GetFields(BindingFlags.Public | BindingFlags.Instance))
-        {
-            if (f.FieldType != typeof(Image)) continue;
-            var img = Build.Add<Image>(f.Name, window);
-            Build.Text("Label", img.gameObject);
-            var collect = Build.Add<Button>("Collect", img.gameObject);
-            collect.gameObject.AddComponent<Image>();
-            Build.Obj("Reward", collect.gameObject);
-            f.SetValue(script, img);
-        }
+        StorePrefabs.AchievementsCanvas();
     }
 
     public static void RegisterPrefabs()
