@@ -169,10 +169,11 @@ public static class RestaurantScene
         pauseManager.quiteText.SetActive(false);
 
         Build.Obj("Tutorial-KitchenUpgrade").AddComponent<TutorialKitchenUpgrade>();
-        var achievements = Build.Obj("Achievements-Canvas");
-        Build.Obj("Window", achievements, false);
-        achievements.AddComponent<AchievementsScript>();
-        Find(c, "UpgradeKitchenPopup").AddComponent<KitchenUpgradeController>();
+        StorePrefabs.AchievementsCanvas();
+        StorePrefabs.DiamondStore(canvas);
+        var kitchenUpgrade = Find(c, "UpgradeKitchenPopup");
+        kitchenUpgrade.AddComponent<KitchenUpgradeController>().buyCoinsPopup = Build.Obj("NotEnoughCoins-Popup", c, false);
+        kitchenUpgrade.AddComponent<AudioSource>();
     }
 
     /// <summary>The child at that path under the canvas, made when missing.</summary>
@@ -224,11 +225,21 @@ public static class RestaurantScene
             Build.Text("Text", Build.Obj("Gem", back));
             Build.Text("LevelLable", back);
         }
-        Build.Obj("UpgradeKitchenPopup", c, false);
+        // The kitchen upgrades: six rows; the description's children in the order the code reads them.
+        var upgrade = Build.Obj("Background", Build.Obj("UpgradeKitchenPopup", c, false));
+        var rows = Build.Obj("Content", Build.Obj("Upgrade-ScrollRect", upgrade));
+        for (int r = 0; r < 6; r++) Build.Add<Image>("Row" + r, rows);
+        var description = Build.Obj("UpgradeDescription-Background", upgrade);
+        Build.Text("CoinsCost", description);
+        Build.Text("DiamondsCost", description);
+        Build.Add<Image>("Image", description);
+        Build.Add<Button>("Upgrade-Button", description);
+        var special = Build.Obj("Background", Build.Obj("SpecialUpgradesPopup", c, false));
+        for (int i = 0; i < 6; i++) Build.Add<Image>("Item" + i, special);
         var pauseUi = Build.Obj("PauseGameUI", c, false);
         foreach (var n in new[] { "Coins", "Diamonds", "XP" }) Build.Text("Label", Build.Obj(n, pauseUi));
         foreach (var n in new[] { "PausePopup", "LoadiungBG", "LooseLifePopup", "FreezePatiencePopup", "FreezeTimerPopup",
-            "BuyGemsPopupForPatience", "BuyGemsPopupForTimer", "AddTime-Popup", "DiamondStore", "SadGirl", "HappyGirl" })
+            "BuyGemsPopupForPatience", "BuyGemsPopupForTimer", "AddTime-Popup", "SadGirl", "HappyGirl" })
             Build.Obj(n, c, false);
         Build.Text("Message", Build.Obj("AchievementsPopup", c, false));
         Build.Text("Text", Build.Obj("Image", Build.Obj("PatienceTut", c, false)));

@@ -202,12 +202,16 @@ public class LevelTests
     [Fact]
     public void G10_after_the_level_upgrade_kitchen_and_back_to_levels()
     {
-        LevelPlay.Start(0, 0, () => PlayerPrefs.SetFloat(SharedPreferences.TargetTime[0], 8f));
+        LevelPlay.Start(0, 0, () => { PlayerPrefs.SetFloat(SharedPreferences.TargetTime[0], 8f); PlayerPrefs.SetInt(SharedPreferences.coinsCount, 1000); });
         LevelPlay.Until(() => Play.Active("Canvas/AddTime-Popup"), 10);
         Commands.Press("MainGameController.OnAddTimePopupButtons", "GiveUp");
         LevelPlay.Until(() => Play.Active("Canvas/EndGamePopup"), 3);
         Commands.Press("MainGameController.UpgradeClicked");
         Assert.True(Play.Active("Canvas/UpgradeKitchenPopup") && !Play.Active("Canvas/SadGirl"));
+        Commands.Press("KitchenUpgradeController.SelectedRow", "3");
+        Commands.Press("KitchenUpgradeController.UpgradeButton");
+        Assert.True(Play.Active("KitchenWare/3_2"));
+        Assert.Equal("0", Play.Text("Canvas/PauseGameUI/Coins/Label"));
         Assert.Equal("ok", Commands.Press("KitchenUpgradeController.CrossButton"));
         Assert.True(Play.Active("Canvas/EndGamePopup") && !Play.Active("Canvas/UpgradeKitchenPopup"));
         Commands.Press("MainGameController.TakeBackToLevelScreen");
