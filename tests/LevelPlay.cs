@@ -5,7 +5,7 @@ using UnityEngine.StandIn;
 
 public static class LevelPlay
 {
-    /// <summary>Start screen, then the restaurant's level as LevelsController.StartLevel starts it.</summary>
+    /// <summary>Start screen, then the restaurant's levels screen and the level picked there.</summary>
     public static void Start(int restaurant, int level, System.Action presets = null)
     {
         Play.StartScreen();
@@ -14,14 +14,12 @@ public static class LevelPlay
         PlayerPrefs.SetString(SharedPreferences.FirstTimeRefill, "true");
         PlayerPrefs.SetString("FreezePatienceCompleted", "true");
         PlayerPrefs.SetString(SharedPreferences.KitchUpgradeTut[restaurant], "true");
+        PlayerPrefs.SetInt(SharedPreferences.allLevelsOfRestaurantsInitiallyLocked, 1);
         presets?.Invoke();
-        Build.Add<GameData>("GameData");
         MapController.selectedRestaurant = restaurant;
-        LevelsController.selectedLevel = level;
-        PlayerPrefs.SetInt(SharedPreferences.selectedLevel, level + 1);
-        MainGameController.gameTimer = PlayerPrefs.GetString(SharedPreferences.isTime30Purchased) == "true" ? GameData.TimePerLevelWith30Update[level] : GameData.TimePerLevel[level];
-        MainGameController.mission = GameData.levelMissionsRequirement[level, 0];
-        Engine.LoadScene(Scenes.Names[4 + restaurant]);
+        Engine.LoadScene("LevelsLayer");
+        Engine.Frame();
+        Commands.Press("LevelsController.SelectedLevel", level.ToString());
         Engine.Frame();
     }
 
