@@ -41,4 +41,13 @@ public class TutorialKitchenUpgrade : MonoBehaviour
 			step = 0;
 		}
 	}
+
+	/// <summary>
+	/// Leaving the level before the first upgrade lifts the upgrade screen's lock as well.
+	/// </summary>
+	void OnDisable ()
+	{
+		if (step != 0)
+			PlayerPrefs.SetString ("kitchenUGTut", "false");
+	}
 }
