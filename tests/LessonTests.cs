@@ -125,6 +125,23 @@ public class LessonTests
     }
 
     [Fact]
+    public void Leaving_the_level_during_the_kitchen_upgrade_lesson_leaves_the_upgrade_screen_closable()
+    {
+        LevelPlay.Start(0, 3, () => PlayerPrefs.DeleteKey(SharedPreferences.KitchUpgradeTut[0]));
+        LevelPlay.Until(() => Play.Active("Canvas/AddTime-Popup"), 200f);
+        Commands.Press("MainGameController.OnAddTimePopupButtons", "GiveUp");
+        Commands.Wait(3f);
+        Assert.True(Play.Active("Tutorial-KitchenUpgrade/UpgradeHint"));
+        Commands.Press("MainGameController.TakeBackToLevelScreen");
+        Commands.Wait(1f);
+        Commands.Press("LevelsController.KitchenUpgradesClicked");
+        Assert.Equal("LevelsLayer", Engine.SceneName);
+        Assert.True(Play.Active("Canvas/UpgradeKitchenPopup"));
+        Commands.Press("KitchenUpgradeController.CrossButton");
+        Assert.False(Play.Active("Canvas/UpgradeKitchenPopup"));
+    }
+
+    [Fact]
     public void A_finished_lesson_is_not_shown_again()
     {
         // The Bake side-order notice: it used to show no OK button and never close.
