@@ -12,11 +12,9 @@ public class CustomerController : MonoBehaviour
 	public int mySeat;
 	public Vector3 destination;
 	public int customerID;
-	/// <summary>
-	/// Seconds a customer waits at the seat.
-	/// </summary>
-	public float patience = 40f;
-	public float walkSpeed = 10f;
+	// Seconds a customer waits at the seat; walking speed in world units a second.
+	const float patience = 40f;
+	const float walkSpeed = 10f;
 
 	// Item ids as GameData.pricePerItem prices them: M main dish 0, A appetizer 1, D drink 7,
 	// S side order 8.

@@ -15,9 +15,10 @@ public class IngredientsController : MonoBehaviour
 {
 	public static bool itemIsInHand;
 	public int factoryID;
-	public float cookingTime = 3f;
-	public float burningTime = 12f;
-	public float glassRefillTime = 3f;
+	// Seconds a part cooks, then waits before it burns; seconds a used glass takes to refill.
+	const float cookingTime = 3f;
+	const float burningTime = 12f;
+	const float glassRefillTime = 3f;
 
 	int dish;
 	string state = "";
@@ -30,7 +31,7 @@ public class IngredientsController : MonoBehaviour
 	{
 		if (factoryID == 7)
 		{
-			state = "full";
+			SetState("full");
 		}
 	}
 
@@ -207,8 +208,6 @@ public class IngredientsController : MonoBehaviour
 		part.AddComponent<BoxCollider>();
 		IngredientsController controller = part.AddComponent<IngredientsController>();
 		controller.dish = dishID;
-		controller.cookingTime = cookingTime;
-		controller.burningTime = burningTime;
 		controller.SetState(partState);
 		if (ware.GetComponent<CookingWareHandler_0>() != null)
 		{
