@@ -10,7 +10,6 @@ public static class RestaurantScene
 {
     public static void Compose(int restaurant)
     {
-        int level = LevelsController.selectedLevel;
         Build.Add<GameData>("GameData");
         var camera = Build.Camera();
         camera.gameObject.AddComponent<CameraController>();
@@ -38,11 +37,9 @@ public static class RestaurantScene
         }
         var dressingsHolder = Build.Obj("DressingsHolder");
         var dressings = new GameObject[3];
-        int[] unlock = { GameData.unlockMainDishDressing1AtLevel, GameData.unlockMainDishDressing2AtLevel, GameData.unlockAppetizerDressingAtLevel };
         for (int i = 0; i < 3; i++)
         {
-            bool open = level >= unlock[i] && !(i == 1 && restaurant == 4);
-            dressings[i] = Build.Obj("Dressing" + (i + 1), dressingsHolder, open, "ingredient").At(-1.2f, -1.6f - 0.9f * i, 0, 0.7f, 0.7f);
+            dressings[i] = Build.Obj("Dressing" + (i + 1), dressingsHolder, false, "ingredient").At(-1.2f, -1.6f - 0.9f * i, 0, 0.7f, 0.7f);
             var handler = dressings[i].AddComponent<DressingIngredientsHandler_0>();
             handler.factoryID = i + 1;
             var prefab = Engine.Prefab("Dressing-" + (i + 1));
@@ -58,7 +55,7 @@ public static class RestaurantScene
             drinks[i].AddComponent<IngredientsController>().factoryID = 7;
         }
         var sideOrder = Build.Obj("SideOrder");
-        var sideDish = Build.Obj("SideOrderDish", sideOrder, level >= GameData.unlockSideOrderAtLevel).At(0.4f, -4.2f, 0, 0.8f, 0.8f);
+        var sideDish = Build.Obj("SideOrderDish", sideOrder, false).At(0.4f, -4.2f, 0, 0.8f, 0.8f);
         sideDish.AddComponent<IngredientsController>().factoryID = 8;
         Build.Obj("ServerPlate", null, true, "serverPlate").At(0f, 0.8f).AddComponent<MeshRenderer>();
         Build.Obj("TrashBin", null, true, "trashbin").At(7.5f, -0.8f);

@@ -369,6 +369,7 @@ public class MainGameController : MonoBehaviour
         }
 
         CheckKitchenUpgrades();
+        EnableDressingsWhenNeeded();
 
         // Every seat starts as collectable so customers can sit immediately.
         for (int i = 0; i < 4; i++)
