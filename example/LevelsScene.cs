@@ -27,7 +27,23 @@ public static class LevelsScene
             Build.Text("Text", level, (i + 1).ToString()).gameObject.SetActive(i == 0);
         }
 
-        // Kitchen upgrades: six rows; the description's children in the order the code reads them.
+        KitchenUpgradePopups(c);
+
+        var levels = Build.Add<LevelsController>("LevelsController");
+        levels.gameObject.AddComponent<AudioSource>();
+        levels.canvas = canvas;
+        levels.levelSprites = new[] { new Sprite { name = "level-open" }, new Sprite { name = "level-done" } };
+        levels.loadingSplash = Build.Obj("LoadingSplash", c, false);
+
+        var kitchen = Build.Add<KitchenUpgradeController>("KitchenUpgradeController");
+        kitchen.gameObject.AddComponent<AudioSource>();
+        kitchen.buyCoinsPopup = Build.Obj("NotEnoughCoins-Popup", c, false);
+    }
+
+    /// <summary>Kitchen upgrades (six rows; the description's children in the order the code reads them)
+    /// and the special upgrades, as the levels screen and the restaurants both hold them.</summary>
+    public static void KitchenUpgradePopups(GameObject c)
+    {
         var background = Build.Obj("Background", Build.Obj("UpgradeKitchenPopup", c, false));
         var rows = Build.Obj("Content", Build.Obj("Upgrade-ScrollRect", background));
         for (int r = 0; r < 6; r++)
@@ -44,16 +60,6 @@ public static class LevelsScene
         {
             Build.Add<Image>("Item" + s, special);
         }
-
-        var levels = Build.Add<LevelsController>("LevelsController");
-        levels.gameObject.AddComponent<AudioSource>();
-        levels.canvas = canvas;
-        levels.levelSprites = new[] { new Sprite { name = "level-open" }, new Sprite { name = "level-done" } };
-        levels.loadingSplash = Build.Obj("LoadingSplash", c, false);
-
-        var kitchen = Build.Add<KitchenUpgradeController>("KitchenUpgradeController");
-        kitchen.gameObject.AddComponent<AudioSource>();
-        kitchen.buyCoinsPopup = Build.Obj("NotEnoughCoins-Popup", c, false);
     }
 
     public static void RegisterPrefabs() { }

@@ -226,17 +226,7 @@ public static class RestaurantScene
             Build.Text("Text", Build.Obj("Gem", back));
             Build.Text("LevelLable", back);
         }
-        // The kitchen upgrades: six rows; the description's children in the order the code reads them.
-        var upgrade = Build.Obj("Background", Build.Obj("UpgradeKitchenPopup", c, false));
-        var rows = Build.Obj("Content", Build.Obj("Upgrade-ScrollRect", upgrade));
-        for (int r = 0; r < 6; r++) Build.Add<Image>("Row" + r, rows);
-        var description = Build.Obj("UpgradeDescription-Background", upgrade);
-        Build.Text("CoinsCost", description);
-        Build.Text("DiamondsCost", description);
-        Build.Add<Image>("Image", description);
-        Build.Add<Button>("Upgrade-Button", description);
-        var special = Build.Obj("Background", Build.Obj("SpecialUpgradesPopup", c, false));
-        for (int i = 0; i < 6; i++) Build.Add<Image>("Item" + i, special);
+        LevelsScene.KitchenUpgradePopups(c);
         var pauseUi = Build.Obj("PauseGameUI", c, false);
         foreach (var n in new[] { "Coins", "Diamonds", "XP" }) Build.Text("Label", Build.Obj(n, pauseUi));
         foreach (var n in new[] { "PausePopup", "LoadiungBG", "LooseLifePopup", "FreezePatiencePopup", "FreezeTimerPopup",
