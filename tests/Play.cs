@@ -27,6 +27,7 @@ public static class Play
         MainGameController.gameTimer = 90f;
         MainGameController.mission = 75;
         AudioController.currentSoundScene = AudioController.CurrentSoundScene.GameStart;
+        IngredientsController.itemIsInHand = false;
         Scenes.Register();
     }
 
