@@ -122,6 +122,16 @@ public class StartTests
         Assert.Equal(0.25f, Commands.Lookup("GameStartController").GetComponent<AudioSource>().lastOneShotVolume);
     }
 
+    [Fact]
+    public void ARestaurantPlaysItsOwnTrackOnceTheLevelStarts()
+    {
+        LevelPlay.Start(2, 1);
+        Commands.Wait(5f);
+        var tracks = AudioController.Instance.sceneBackgroundSounds;
+        Assert.True(tracks[5].isPlaying);
+        Assert.False(tracks[0].isPlaying);
+    }
+
     [Theory]
     [InlineData(1334, 750, 1f)]
     [InlineData(1024, 768, 0.9f)]
