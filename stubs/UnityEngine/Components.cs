@@ -1,6 +1,7 @@
 // Stand-in for Unity's built-in components and assets the game touches: camera, canvas, audio,
 // animator, renderers, materials, sprites, colliders, and the UI components (Text, Image, Button, Slider).
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine.StandIn;
 
@@ -100,12 +101,43 @@ namespace UnityEngine.UI
     }
 
     public class Selectable : MonoBehaviour { public bool interactable = true; }
-    public class Button : Selectable { }
+    public class Button : Selectable
+    {
+        public ButtonClickedEvent onClick = new ButtonClickedEvent();
+        public class ButtonClickedEvent : Events.UnityEvent { }
+    }
 
     public class Slider : Selectable
     {
         public float minValue = 0f, maxValue = 1f;
         float v;
         public float value { get { return v; } set { v = Math.Max(minValue, Math.Min(maxValue, value)); } }
+    }
+}
+
+namespace UnityEngine.Events
+{
+    public delegate void UnityAction();
+
+    /// <summary>The calls a scene keeps on an event (target, public method name, at most one argument),
+    /// then the listeners added by code; Invoke runs them in that order.</summary>
+    public class UnityEvent
+    {
+        public readonly List<(Object target, string method, object argument)> persistentCalls = new List<(Object, string, object)>();
+        readonly List<UnityAction> listeners = new List<UnityAction>();
+
+        public void AddPersistentCall(Object target, string method, object argument = null) => persistentCalls.Add((target, method, argument));
+        public void AddListener(UnityAction call) => listeners.Add(call);
+        public void RemoveListener(UnityAction call) => listeners.Remove(call);
+
+        public void Invoke()
+        {
+            foreach (var (target, method, argument) in persistentCalls)
+            {
+                var args = argument == null ? new object[0] : new[] { argument };
+                target.GetType().GetMethods().First(m => m.Name == method && m.GetParameters().Length == args.Length).Invoke(target, args);
+            }
+            foreach (var call in listeners.ToList()) call();
+        }
     }
 }

@@ -524,6 +524,11 @@ namespace UnityEngine.StandIn
             switch (v)
             {
                 case Object o: return map.TryGetValue(o, out var m) ? m : o;
+                case Events.UnityEvent e:
+                    var copied = (Events.UnityEvent)Activator.CreateInstance(e.GetType());
+                    foreach (var (target, method, argument) in e.persistentCalls)
+                        copied.AddPersistentCall((Object)MapValue(target, map), method, MapValue(argument, map));
+                    return copied;
                 case Array a:
                     var copy = Array.CreateInstance(a.GetType().GetElementType(), a.Length);
                     for (int i = 0; i < a.Length; i++) copy.SetValue(MapValue(a.GetValue(i), map), i);
