@@ -42,6 +42,14 @@ public static class Build
         return cam;
     }
 
+    /// <summary>The object's button (made when missing) with its click wired to that public method, as the scene keeps it.</summary>
+    public static Button Wire(this GameObject g, Object target, string method, object argument = null)
+    {
+        var b = g.GetComponent<Button>() ?? g.AddComponent<Button>();
+        b.onClick.AddPersistentCall(target, method, argument);
+        return b;
+    }
+
     /// <summary>Places the object in the world; with a size it also gets a box collider of that size.</summary>
     public static GameObject At(this GameObject g, float x, float y, float z = 0f, float sizeX = 0f, float sizeY = 0f)
     {

@@ -25,6 +25,7 @@ public static class GameStartScene
         start.audioOnImage = new Sprite { name = "audio-on" };
         start.audioOffImage = new Sprite { name = "audio-off" };
         start.RatePopup = Build.Obj("RatePopup", c, false);
+        Build.Obj("Close", start.RatePopup).Wire(start.RatePopup, "SetActive", false);
         start.CustomPopup = Build.Obj("CustomPopup", c, false);
         start.CustomPopup_Title = Build.Text("Title", start.CustomPopup);
         start.CustomPopup_Text = Build.Text("Text", start.CustomPopup);
@@ -33,6 +34,7 @@ public static class GameStartScene
         var ads = Build.Add<AdsPopup>("AdsPopup", c, false);
         ads.AdsPopupText = Build.Text("Text", ads.gameObject);
         ads.gameObject.AddComponent<PopupHandler>().ObjectsToDisable = new[] { ui };
+        start.RemoveAdsBtn.Wire(ads.gameObject, "SetActive", true);
     }
 
     /// <summary>AudioController (eight scene tracks), billing, analytics, ads, lives and the plugin settings.</summary>

@@ -35,9 +35,16 @@ public static class LevelsScene
         levels.levelSprites = new[] { new Sprite { name = "level-open" }, new Sprite { name = "level-done" } };
         levels.loadingSplash = Build.Obj("LoadingSplash", c, false);
 
+        KitchenUpgradeController(c);
+    }
+
+    /// <summary>The kitchen-upgrade controller on its own object, beside the popups it shows and hides.</summary>
+    public static void KitchenUpgradeController(GameObject c)
+    {
         var kitchen = Build.Add<KitchenUpgradeController>("KitchenUpgradeController");
         kitchen.gameObject.AddComponent<AudioSource>();
         kitchen.buyCoinsPopup = Build.Obj("NotEnoughCoins-Popup", c, false);
+        Commands.Lookup("UpgradeDescription-Background/Upgrade-Button", false).Wire(kitchen, "UpgradeButton");
     }
 
     /// <summary>Kitchen upgrades (six rows; the description's children in the order the code reads them)

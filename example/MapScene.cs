@@ -79,6 +79,17 @@ public static class MapScene
         map.FreeDiamondBtn = Build.Add<Image>("FreeDiamondBtn", c).gameObject;
         map.FreeDiamondBtnImages = new Sprite[10];
         map.SPBtnImages = new Sprite[12];
+        // The buttons whose state the map or its lesson sets, wired to their handlers.
+        map.playButton.Wire(map, "LockedRestaurantPopupUnlockClicked");
+        Build.Obj("Cross", locked).Wire(map, "LockedRestaurantPopupCrossClicked");
+        Commands.Lookup("Menu-Button").Wire(map, "MenuClicked");
+        Commands.Lookup("FreeCoinsBtn").Wire(map, "GetStoreReward", "coin");
+        map.FreeDiamondBtn.Wire(map, "GetStoreReward", "gems");
+        aw.Wire(map, "showAWpopup");
+        removeAds.Wire(map, "BuyRemoveAds");
+        sp.Wire(map, "ShowSpecialOffer");
+        Commands.Lookup("Coins-Background/Add").Wire(map, "AddCoinsClicked");
+        Commands.Lookup("Diamonds-Background/Add").Wire(map, "AddGemsClicked");
 
         // The lesson points at the restaurant the remote flag opens for free (4 on "YES", else 3).
         int open = PlayerPrefs.GetString("canRate") == "YES" ? 4 : 3;
@@ -87,6 +98,7 @@ public static class MapScene
         var others = System.Array.FindAll(restaurants, r => r != restaurants[open]);
         (lesson.LockedRes1, lesson.LockedRes2, lesson.LockedRes3, lesson.LockedRes4) = (others[0], others[1], others[2], others[3]);
         lesson.unlockedRestaurantID = open;
+        next.Wire(lesson, "NextTip");
 
         StorePrefabs.AchievementsCanvas();
     }

@@ -79,9 +79,11 @@ public static class RestaurantScene
         {
             float x = trays[trayOf[i]].transform.position.x;
             refill.RefillBtn[i] = Build.Obj("Refill0" + (i + 1), refillButtons, false).At(x, -3.1f);
+            refill.RefillBtn[i].Wire(refill, "RefillButtonPressed", i);
             refill.MainRefillBar[i] = Build.Obj("Bar0" + (i + 1), refillBars, false).At(x, -3.1f);
             refill.FillingBar[i] = Build.Add<Image>("Fill", refill.MainRefillBar[i]).gameObject;
             refill.GemsBtn[i] = Build.Obj("Gems", refill.MainRefillBar[i], false);
+            refill.GemsBtn[i].Wire(refill, "GemsButtonPressed", i);
             refill.EmptyTray[i] = Build.Obj("Tray0" + (i + 1), emptyTrays, false).At(x, -4.2f);
         }
 
@@ -150,6 +152,17 @@ public static class RestaurantScene
         m.timeText = Find(c, "InGameUI/TimerBackground/Timer-Label");
         m.StopTimerBtn = Find(c, "InGameUI/StopTimer-Button");
         m.FreezButton = Find(c, "InGameUI/FreezePatience-Button");
+        // The freeze buttons open their popups; the popups' buttons freeze.
+        m.StopTimerBtn.Wire(m, "ShowPopups", 2);
+        m.FreezButton.Wire(m, "ShowPopups", 1);
+        Find(c, "FreezeTimerPopup/Freeze").Wire(m, "FreezeTime");
+        Find(c, "FreezePatiencePopup/Freeze").Wire(m, "FreezeCustomerPatience");
+        foreach (var b in new[] { "AddTime", "GiveUp" }) Find(c, "AddTime-Popup/" + b).Wire(m, "OnAddTimePopupButtons", b);
+        foreach (var b in new[] { "Cross", "Buy", "Ad" })
+        {
+            Find(c, "BuyGemsPopupForPatience/" + b).Wire(m, "ButtonsForPatienceGemsPopup", b);
+            Find(c, "BuyGemsPopupForTimer/" + b).Wire(m, "ButtonsForTimerGemsPopup", b);
+        }
         m.loadingsplash = Find(c, "LoadiungBG");
         m.AnimSnow = Build.Obj("AnimSnow", null, false);
         m.AnimSparkle = Engine.Prefab("AnimSparkle");
@@ -162,6 +175,10 @@ public static class RestaurantScene
         pauseManager.resume = Build.Add<Button>("Resume", pausePopup);
         pauseManager.quit = Build.Add<Button>("Quit", pausePopup, false);
         pauseManager.cross = Build.Add<Button>("Cross", pausePopup, false);
+        pauseManager.home.gameObject.Wire(pauseManager, "HomeButtonPressed");
+        pauseManager.resume.gameObject.Wire(pauseManager, "CrossPressed");
+        pauseManager.quit.gameObject.Wire(pauseManager, "QuitPressed");
+        pauseManager.cross.gameObject.Wire(pauseManager, "CrossPressed");
         pauseManager.quiteText = Build.Text("QuitText", pausePopup, "Quit? You lose a life.").gameObject;
         pauseManager.quiteText.SetActive(false);
 
@@ -172,9 +189,7 @@ public static class RestaurantScene
         Build.Text("Text", Build.Obj("BuyHint", kitchenLesson, false), "Pick an item and tap Upgrade.");
         StorePrefabs.AchievementsCanvas();
         StorePrefabs.DiamondStore(canvas);
-        var kitchenUpgrade = Find(c, "UpgradeKitchenPopup");
-        kitchenUpgrade.AddComponent<KitchenUpgradeController>().buyCoinsPopup = Build.Obj("NotEnoughCoins-Popup", c, false);
-        kitchenUpgrade.AddComponent<AudioSource>();
+        LevelsScene.KitchenUpgradeController(c);
     }
 
     /// <summary>The child at that path under the canvas, made when missing.</summary>
@@ -233,7 +248,9 @@ public static class RestaurantScene
             "BuyGemsPopupForPatience", "BuyGemsPopupForTimer", "AddTime-Popup", "SadGirl", "HappyGirl" })
             Build.Obj(n, c, false);
         Build.Text("Message", Build.Obj("AchievementsPopup", c, false));
-        Build.Text("Text", Build.Obj("Image", Build.Obj("PatienceTut", c, false)));
+        var patienceTut = Build.Obj("PatienceTut", c, false);
+        Build.Text("Text", Build.Obj("Image", patienceTut));
+        Build.Add<Button>("OK", patienceTut);
     }
 
     /// <summary>The lesson controller (Cook for 0, 2, 4; Bake for 1, 3), its arrow and the CT canvas.</summary>
@@ -255,6 +272,7 @@ public static class RestaurantScene
         Build.Obj("Done", arrow).AddComponent<SpriteRenderer>();
         var touchables = new[] { wares[0, 0], trays[0], trays[2], wares[1, 0], trays[1], trays[3], dressings[0], dressings[1], dressings[2], sideDish };
         var manager = Build.Obj("TutorialManager");
+        MonoBehaviour lesson;
         if (restaurant == 1 || restaurant == 3)
         {
             var bake = manager.AddComponent<TutorialControllerBake>();
@@ -262,6 +280,7 @@ public static class RestaurantScene
             bake.allTouchableObjects = touchables;
             bake.OKBtn = okButton;
             bake.PatienceTut = Find(c, "PatienceTut");
+            lesson = bake;
         }
         else
         {
@@ -270,7 +289,11 @@ public static class RestaurantScene
             cook.allTouchableObjects = touchables;
             cook.OKBtn = okButton;
             cook.PatienceTut = Find(c, "PatienceTut");
+            lesson = cook;
         }
+        next.Wire(lesson, "NextStep");
+        okButton.Wire(lesson, "OnOKButton");
+        Find(c, "PatienceTut/OK").Wire(lesson, "OnOKButton");
         return manager;
     }
 

@@ -40,6 +40,7 @@ public static class StorePrefabs
         store.canvas = canvas;
         store.gameObject.AddComponent<AudioSource>();
         store.gameObject.AddComponent<PopupHandler>().ObjectsToDisable = hide;
+        Build.Obj("Close", store.gameObject).Wire(store.gameObject, "SetActive", false);
         return store;
     }
 
@@ -61,7 +62,7 @@ public static class StorePrefabs
         {
             bars[i] = Build.Add<Image>(Milestones[i], window);
             Build.Text("Label", bars[i].gameObject);
-            var collect = Build.Add<Button>("Collect", bars[i].gameObject, false);
+            var collect = Build.Obj("Collect", bars[i].gameObject, false).Wire(a, "CollectButton", bars[i].gameObject);
             collect.gameObject.AddComponent<Image>();
             Build.Text("Text", collect.gameObject, "Collect");
         }
