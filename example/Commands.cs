@@ -18,29 +18,48 @@ public static class Commands
         Engine.LoadScene(Scenes.Names[0]);
     }
 
+    /// <summary>Runs one command line; one that cannot be read or run answers so, and the session goes on.</summary>
     public static string Run(string line)
     {
         string[] p = line.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
-        switch (p[0])
+        try
         {
-            case "wait": Wait(float.Parse(p[1], CultureInfo.InvariantCulture)); return "ok";
-            case "press": return Press(p[1], p.Length > 2 ? p[2] : null);
-            case "tap": return Tap(p[1]);
-            case "drag": return Drag(p[1], p[2]);
-            case "key": return Key(p[1]);
-            case "show": return Show();
-            case "prefs": return Prefs();
-            default: return "unknown command: " + p[0];
+            switch (p[0])
+            {
+                case "wait": Wait(Number(p[1])); return "ok";
+                case "press": return Press(p[1], p.Length > 2 ? p[2] : null);
+                case "click": return Click(p[1]);
+                case "tap": return Tap(p[1]);
+                case "drag": return Drag(p[1], p[2]);
+                case "key": return Key(p[1]);
+                case "show": return Show();
+                case "prefs": return Prefs();
+                default: return "unknown command: " + p[0];
+            }
         }
+        catch (Exception e) { return "cannot run \"" + line + "\": " + (e.InnerException ?? e).Message; }
     }
+
+    static float Number(string s) => float.Parse(s, NumberStyles.Float, CultureInfo.InvariantCulture);
 
     public static void Wait(float seconds) => Engine.Run(seconds);
 
-    /// <summary>Calls the public method on the active component of that type, as its button would, then runs a frame.</summary>
+    /// <summary>
+    /// Calls the public method on the active component of that type, as its button would, then runs a frame.
+    /// Where the scene wires buttons to that method, it acts only through one that is active and interactable.
+    /// </summary>
     public static string Press(string scriptDotMethod, string arg = null)
     {
         int dot = scriptDotMethod.LastIndexOf('.');
         string script = scriptDotMethod.Substring(0, dot), method = scriptDotMethod.Substring(dot + 1);
+        var wired = Engine.Objects.SelectMany(g => g.GetComponents<Button>())
+            .Where(b => b.onClick.persistentCalls.Any(c => c.method == method && c.target.GetType().Name == script)).ToList();
+        if (wired.Count > 0)
+        {
+            var button = wired.FirstOrDefault(b => b.gameObject.activeInHierarchy && b.interactable
+                && b.onClick.persistentCalls.Any(c => c.method == method && (arg == null || ArgumentText(c.argument) == arg)));
+            return button == null ? "the button for " + scriptDotMethod + " is not on screen" : Click(button);
+        }
         var target = Engine.Objects.Where(g => g.activeInHierarchy)
             .SelectMany(g => g.GetComponents<MonoBehaviour>()).FirstOrDefault(c => c.GetType().Name == script);
         if (target == null) return "no active " + script;
@@ -54,10 +73,28 @@ public static class Commands
         return "ok";
     }
 
+    static string ArgumentText(object argument) =>
+        argument is UnityEngine.Object o ? o.name : string.Format(CultureInfo.InvariantCulture, "{0}", argument);
+
+    /// <summary>The active, interactable Button at that path: its onClick runs, then a frame.</summary>
+    public static string Click(string path)
+    {
+        var button = Lookup(path)?.GetComponents<Button>().FirstOrDefault(b => b.interactable);
+        return button == null ? "no clickable button at " + path : Click(button);
+    }
+
+    static string Click(Button button)
+    {
+        try { button.onClick.Invoke(); }
+        catch (TargetInvocationException e) { Engine.Frame(); return "error: " + e.InnerException.Message; }
+        Engine.Frame();
+        return "ok";
+    }
+
     static object Convert(string arg, Type t)
     {
-        if (t == typeof(int)) return int.Parse(arg, CultureInfo.InvariantCulture);
-        if (t == typeof(float)) return float.Parse(arg, CultureInfo.InvariantCulture);
+        if (t == typeof(int)) return int.Parse(arg, NumberStyles.Integer, CultureInfo.InvariantCulture);
+        if (t == typeof(float)) return Number(arg);
         if (t == typeof(GameObject)) return Lookup(arg, false);
         return arg;
     }

@@ -131,6 +131,18 @@ public class LevelTests
     }
 
     [Fact]
+    public void G7_short_of_gems_the_store_opens_over_the_clock_popup_and_its_close_is_clicked()
+    {
+        LevelPlay.Start(0, 0, () => PlayerPrefs.SetFloat(SharedPreferences.TargetTime[0], 12f));
+        Assert.True(LevelPlay.Until(() => Play.Active("Canvas/AddTime-Popup"), 20));
+        Commands.Press("MainGameController.OnAddTimePopupButtons", "AddTime");
+        Assert.True(Play.Active("Canvas/DiamondStore"));
+        Assert.Equal("ok", Commands.Run("click DiamondStore/Close"));
+        Assert.False(Play.Active("Canvas/DiamondStore"));
+        Assert.True(Play.Active("Canvas/AddTime-Popup"));
+    }
+
+    [Fact]
     public void G7_from_level_8_the_clock_can_be_frozen_with_gems()
     {
         LevelPlay.Start(0, 8, () => PlayerPrefs.SetInt(SharedPreferences.diamondsCount, 2));

@@ -22,6 +22,24 @@ public class StartTests
     }
 
     [Fact]
+    public void AMistypedCommandAnswersAndTheSessionGoesOnAndSavesItsPrefs()
+    {
+        Play.Fresh();
+        string prefs = Path.GetTempFileName();
+        var output = new StringWriter();
+        var (stdin, stdout) = (System.Console.In, System.Console.Out);
+        System.Console.SetIn(new StringReader("wait two\nwait 1,5\npress X\nwait 3\npress GameStartController.AudioBtnPressed\n"));
+        System.Console.SetOut(output);
+        try { Program.Main(new[] { prefs }); }
+        finally { System.Console.SetIn(stdin); System.Console.SetOut(stdout); }
+        var answers = output.ToString().Split(System.Environment.NewLine);
+        Assert.Equal(3, answers.Count(a => a.StartsWith("cannot run")));
+        Assert.Equal("GameStartLayer", Engine.SceneName);
+        Assert.Contains("IsAudioOff=s:true", File.ReadAllLines(prefs));
+        File.Delete(prefs);
+    }
+
+    [Fact]
     public void FirstLaunchIsRecordedOnceAndPlayOpensTheMap()
     {
         Play.StartScreen();

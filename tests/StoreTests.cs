@@ -74,6 +74,7 @@ public class StoreTests : IDisposable
             Commands.Press("StoreController.BuyRemoveAds");
         });
         Assert.Equal("0", Play.Text("StorePopUpNew(Clone)/CoinsText"));
+        PlayerPrefs.SetString(SharedPreferences.ResLayerTutorial, "completed");
         Commands.Press("GameStartController.PlayGameButton");
         Commands.Wait(0.2f);
         changes = changes.Concat(Changes(() =>
@@ -175,7 +176,7 @@ public class StoreTests : IDisposable
     public void P2_RemoveAdsAndSpecialOfferPopupsStartTheirPurchaseAndClose()
     {
         Play.StartScreen();
-        Open("AdsPopup");
+        Assert.Equal("ok", Commands.Run("click GameStartUI/RemoveAdsBtn"));
         Assert.False(Play.Active("GameStartUI"));
         Commands.Press("AdsPopup.BuyRemoveAds");
         Commands.Press("AdsPopup.CloseAdsPopup");
@@ -264,8 +265,11 @@ public class StoreTests : IDisposable
         Play.StartScreen();
         PlayerPrefs.SetInt(SharedPreferences.totalLossCustomer, 1);
         AchievementsScene();
+        Open("Achievements-Canvas/Window");
         Commands.Press("AchievementsScript.CollectButton", "1LoseCust");
         AchievementsScene();
+        Open("Achievements-Canvas/Window");
+        Assert.EndsWith("not on screen", Commands.Press("AchievementsScript.CollectButton", "1LoseCust"));
         Assert.Equal(1, Coins);
         Assert.Equal("received", PlayerPrefs.GetString(SharedPreferences.A_1LoseCust));
         Assert.False(Play.Active("Achievements-Canvas/AchievementPopUp"));
