@@ -55,11 +55,19 @@ public class IngredientsController : MonoBehaviour
 		else if (state == "dish" && GetComponent<ProductMover>().enabled && !Input.GetMouseButton(0))
 		{
 			itemIsInHand = false;
-		}
-		else if (state == "dish" && transform.parent.tag == "serverPlate")
-		{
-			enabled = false;
-			Lesson("served", dish);
+			// Let go within ProductMover's delivery radius of the plate, the dish is delivered now;
+			// elsewhere it goes back to its place on its ware, where ProductMover would remove it.
+			if (Vector3.Distance(GameObject.FindGameObjectWithTag("serverPlate").transform.position, transform.position) < 1f)
+			{
+				SendMessage("checkCorrectPlacement");
+				enabled = false;
+				Lesson("served", dish);
+			}
+			else
+			{
+				GetComponent<ProductMover>().enabled = false;
+				transform.localPosition = new Vector3(0, 0, -0.2f);
+			}
 		}
 		if (factoryID >= 1 && factoryID <= 4)
 		{
@@ -206,6 +214,7 @@ public class IngredientsController : MonoBehaviour
 		part.transform.localPosition = new Vector3(0, 0, -0.2f);
 		part.transform.localScale = new Vector3(0.8f, 0.8f, 1f);
 		part.AddComponent<BoxCollider>();
+		part.AddComponent<Text>();
 		IngredientsController controller = part.AddComponent<IngredientsController>();
 		controller.dish = dishID;
 		controller.SetState(partState);
@@ -310,7 +319,7 @@ public class IngredientsController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The lesson step each kitchen action answers while a lesson runs (notes/tutorials.md 0.5):
+	/// The lesson step each kitchen action answers while a lesson runs, in each lesson's own step numbers:
 	/// the action, the dish (0 main, 1 appetizer) and the step the lesson is on. The only place
 	/// the kitchen and the refill buttons call the lessons.
 	/// </summary>

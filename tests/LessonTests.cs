@@ -100,6 +100,28 @@ public class LessonTests
     }
 
     [Fact]
+    public void T2_the_baked_dish_dropped_off_the_plate_goes_back_to_its_place_and_the_lesson_waits_for_its_delivery()
+    {
+        LevelPlay.Start(3, 0, () => PlayerPrefs.SetInt(SharedPreferences.tutorialCompleted[3, 0], 0));
+        Commands.Wait(5f);
+        Commands.Tap("IngredientsHolder/Ingredient-01");
+        Commands.Tap("IngredientsHolder/Ingredient-03");
+        Commands.Drag("KitchenWare/1_1/Main", "KitchenWare/3_1");
+        Commands.Wait(3.2f);
+        Commands.Drag("KitchenWare/3_1/Main", "KitchenWare/1_1");
+        Commands.Tap("KitchenWare/3_1/Main");
+        Commands.Wait(1f);
+        Assert.Equal(Commands.Lookup("KitchenWare/3_1").transform.position.x, Commands.Lookup("KitchenWare/3_1/Main").transform.position.x);
+        Assert.Equal("Pizza is baked. Drag back to its place or deliver to customer", Top);
+        Commands.Drag("KitchenWare/3_1/Main", "ServerPlate");
+        // The tray opens in the frame the dish is served.
+        Commands.Tap("IngredientsHolder/Ingredient-02");
+        Assert.Equal("dish", Play.Text("ServerPlate/Main"));
+        Assert.Equal("Click the Sausages to fill the pasta", Top);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
     public void G10_the_kitchen_upgrade_lesson_leads_to_a_first_upgrade_then_lets_the_screen_close()
     {
         LevelPlay.Start(0, 3, () => PlayerPrefs.DeleteKey(SharedPreferences.KitchUpgradeTut[0]));
