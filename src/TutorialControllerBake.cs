@@ -1259,7 +1259,7 @@ public class TutorialControllerBake : MonoBehaviour {
 		isTutorialActive = false;
 		UnPauseTimeForFinishingSteps ();
 		gameController.SendMessage ("AllowCustomerCreation");
-		PlayerPrefs.SetString (SharedPreferences.isTimeFreezeTutorialCompleted,"true");
+		PlayerPrefs.SetString (SharedPreferences.isPatienceFreezeTutorialCompleted,"true");
 		PlayerPrefs.SetString (SharedPreferences.canTimeStart,"true");
 		PlayerPrefs.SetString (SharedPreferences.isTimerStopped, "false");
 	}

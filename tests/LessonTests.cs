@@ -85,6 +85,22 @@ public class LessonTests
     public void T5_the_freeze_lessons_show_when_few_customers_are_left_and_close_on_OK(int r, int level, int left, string text, string doneKey)
     {
         LevelPlay.Start(r, level, () => { PlayerPrefs.DeleteKey("FreezePatienceCompleted"); PlayerPrefs.SetInt(SharedPreferences.diamondsCount, 10); });
+        FreezeLessonShowsAndClosesOnOK(r, left, text, doneKey);
+    }
+
+    [Fact]
+    public void T5_in_a_Bake_restaurant_the_freeze_timer_lesson_still_comes_after_the_patience_lesson()
+    {
+        LevelPlay.Start(3, 5, () => { PlayerPrefs.DeleteKey("FreezePatienceCompleted"); PlayerPrefs.SetInt(SharedPreferences.diamondsCount, 10); });
+        FreezeLessonShowsAndClosesOnOK(3, 7, "This customer will not wait more to cook the Food. Tap Here to Freeze Patience.", "isPatienceFreezeTutorialCompleted");
+        Engine.LoadScene("LevelsLayer");
+        Engine.Frame();
+        Commands.Press("LevelsController.SelectedLevel", "8");
+        FreezeLessonShowsAndClosesOnOK(3, 3, "You don't have more Time to serve All Customers. Tap Here to Freeze Game Timer.", "isTimeFreezeTutorialCompleted");
+    }
+
+    static void FreezeLessonShowsAndClosesOnOK(int r, int left, string text, string doneKey)
+    {
         // Customers who are not served leave; when the clock runs out the player buys 30 s with gems.
         for (int i = 0; i < 5 && LevelPlay.Until(() => Play.Active("Canvas/PatienceTut") || Play.Active("Canvas/AddTime-Popup"), 200f) && !Play.Active("Canvas/PatienceTut"); i++)
             Commands.Press("MainGameController.OnAddTimePopupButtons", "AddTime");
