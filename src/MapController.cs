@@ -881,6 +881,7 @@ public class MapController : MonoBehaviour {
 		GameObject normalCoinStorePopup = Resources.Load<GameObject>("SettingsPopup");
 		GameObject spawnedCoinStorePopup = GameObject.Instantiate(normalCoinStorePopup) as GameObject;
 		spawnedCoinStorePopup.transform.SetParent(canvas.gameObject.transform, false);
+		settingsPopup = spawnedCoinStorePopup;
 	}
 
 	public void SettingsPopupCrossClicked()

@@ -200,6 +200,15 @@ public class MapTests : IDisposable
     }
 
     [Fact]
+    public void M6_TheSettingsCrossClosesThePopup()
+    {
+        Map();
+        Commands.Press("MapController.SettingsClicked");
+        Commands.Press("MapController.SettingsPopupCrossClicked");
+        Assert.False(Spawned("SettingsPopup"));
+    }
+
+    [Fact]
     public void M7_OfferRemoveAdsAllWorldsAndLifeShopStayUnpaidAndClose()
     {
         Map();
