@@ -85,6 +85,22 @@ public class LessonTests
     public void T5_the_freeze_lessons_show_when_few_customers_are_left_and_close_on_OK(int r, int level, int left, string text, string doneKey)
     {
         LevelPlay.Start(r, level, () => { PlayerPrefs.DeleteKey("FreezePatienceCompleted"); PlayerPrefs.SetInt(SharedPreferences.diamondsCount, 10); });
+        FreezeLessonShowsAndClosesOnOK(r, left, text, doneKey);
+    }
+
+    [Fact]
+    public void T5_in_a_Bake_restaurant_the_freeze_timer_lesson_still_comes_after_the_patience_lesson()
+    {
+        LevelPlay.Start(3, 5, () => { PlayerPrefs.DeleteKey("FreezePatienceCompleted"); PlayerPrefs.SetInt(SharedPreferences.diamondsCount, 10); });
+        FreezeLessonShowsAndClosesOnOK(3, 7, "This customer will not wait more to cook the Food. Tap Here to Freeze Patience.", "isPatienceFreezeTutorialCompleted");
+        Engine.LoadScene("LevelsLayer");
+        Engine.Frame();
+        Commands.Press("LevelsController.SelectedLevel", "8");
+        FreezeLessonShowsAndClosesOnOK(3, 3, "You don't have more Time to serve All Customers. Tap Here to Freeze Game Timer.", "isTimeFreezeTutorialCompleted");
+    }
+
+    static void FreezeLessonShowsAndClosesOnOK(int r, int left, string text, string doneKey)
+    {
         // Customers who are not served leave; when the clock runs out the player buys 30 s with gems.
         for (int i = 0; i < 5 && LevelPlay.Until(() => Play.Active("Canvas/PatienceTut") || Play.Active("Canvas/AddTime-Popup"), 200f) && !Play.Active("Canvas/PatienceTut"); i++)
             Commands.Press("MainGameController.OnAddTimePopupButtons", "AddTime");
@@ -97,6 +113,28 @@ public class LessonTests
         Assert.False(Play.Active("Canvas/PatienceTut"));
         Assert.Equal(1f, Time.timeScale);
         Assert.Equal("true", PlayerPrefs.GetString(doneKey));
+    }
+
+    [Fact]
+    public void T2_the_baked_dish_dropped_off_the_plate_goes_back_to_its_place_and_the_lesson_waits_for_its_delivery()
+    {
+        LevelPlay.Start(3, 0, () => PlayerPrefs.SetInt(SharedPreferences.tutorialCompleted[3, 0], 0));
+        Commands.Wait(5f);
+        Commands.Tap("IngredientsHolder/Ingredient-01");
+        Commands.Tap("IngredientsHolder/Ingredient-03");
+        Commands.Drag("KitchenWare/1_1/Main", "KitchenWare/3_1");
+        Commands.Wait(3.2f);
+        Commands.Drag("KitchenWare/3_1/Main", "KitchenWare/1_1");
+        Commands.Tap("KitchenWare/3_1/Main");
+        Commands.Wait(1f);
+        Assert.Equal(Commands.Lookup("KitchenWare/3_1").transform.position.x, Commands.Lookup("KitchenWare/3_1/Main").transform.position.x);
+        Assert.Equal("Pizza is baked. Drag back to its place or deliver to customer", Top);
+        Commands.Drag("KitchenWare/3_1/Main", "ServerPlate");
+        // The tray opens in the frame the dish is served.
+        Commands.Tap("IngredientsHolder/Ingredient-02");
+        Assert.Equal("dish", Play.Text("ServerPlate/Main"));
+        Assert.Equal("Click the Sausages to fill the pasta", Top);
+        Assert.Empty(Engine.Errors);
     }
 
     [Fact]
