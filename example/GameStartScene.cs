@@ -50,7 +50,6 @@ public static class GameStartScene
         Build.Add<InitScript>("InitScript");
         var plugin = Build.Add<GameDataUniversalPlugin>("GameDataUniversalPlugin");
         plugin.unityAdID = "1000001";
-        plugin.packageURL = "https://apps.example/app/cooking-game";
     }
 
     public static void RegisterPrefabs()

@@ -10,6 +10,7 @@ public static class Program
     {
         string prefs = args.Length > 0 ? args[0] : "prefs.txt";
         if (!File.Exists(prefs)) File.WriteAllText(prefs, "");
+        StandInSettingsServer.SettingsFile = args.Length > 1 ? args[1] : Path.Combine(AppContext.BaseDirectory, "settings.txt");
         Commands.Boot(prefs);
         string line;
         while ((line = Console.ReadLine()) != null)

@@ -1,5 +1,6 @@
 // The world map (jobs M1-M8), played from the start screen as a player gets there.
 using System;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.Advertisements;
 using UnityEngine.Purchasing;
@@ -12,11 +13,10 @@ public class MapTests : IDisposable
     /// <summary>No game script threw during the test.</summary>
     public void Dispose() => Assert.True(Engine.Errors.Count == 0, string.Join("\n", Engine.Errors));
 
-    /// <summary>A saved game (canRate as the remote config gives it) on the start screen, then Play.</summary>
-    internal static void Map(Action prefs = null, bool lessonDone = true)
+    /// <summary>A saved game on the start screen (the shipped settings with canRate YES, then the given ones), then Play.</summary>
+    internal static void Map(Action prefs = null, bool lessonDone = true, params string[] settings)
     {
-        Play.StartScreen();
-        PlayerPrefs.SetString(SharedPreferences.canRate, "YES");
+        Play.StartScreen(settings.Prepend("canRate=YES").ToArray());
         if (lessonDone) PlayerPrefs.SetString(SharedPreferences.ResLayerTutorial, "completed");
         prefs?.Invoke();
         Commands.Press("GameStartController.PlayGameButton");
@@ -44,7 +44,7 @@ public class MapTests : IDisposable
     [Fact]
     public void M1_WithoutTheRemoteConfigNothingIsOpenAndRestaurant3UnlocksForNothing()
     {
-        Map(() => PlayerPrefs.SetString(SharedPreferences.canRate, ""));
+        Map(settings: "canRate=");
         Assert.Equal("", PlayerPrefs.GetString(SharedPreferences.isRestaurant4Unlocked));
         Commands.Tap("Restaurant3");
         Commands.Press("MapController.LockedRestaurantPopupUnlockClicked");
@@ -121,7 +121,7 @@ public class MapTests : IDisposable
     [Fact]
     public void M4_DailyRewardShowsTheDayAndPaysOnOk()
     {
-        Map(() => PlayerPrefs.SetString("canDailyRewardShow", "YES"));
+        Map(settings: "canDailyRewardShow=YES");
         Assert.True(Play.Active("Canvas/DailyReward"));
         Assert.True(Commands.Lookup("Day1/Button").GetComponent<Button>().interactable);
         Commands.Press("MapController.DailyLoginRewardOkayClicked");
@@ -135,15 +135,14 @@ public class MapTests : IDisposable
     {
         Map(() =>
         {
-            PlayerPrefs.SetString("canDailyRewardShow", "YES");
             PlayerPrefs.SetString(SharedPreferences.dailyLoginSavedDate, DateTime.Now.AddDays(-1).ToString());
             PlayerPrefs.SetInt(SharedPreferences.dailyLoginDayNumber, 1);
             PlayerPrefs.SetString(SharedPreferences.recievedDailyReward, "true");
-        });
+        }, settings: "canDailyRewardShow=YES");
         Assert.False(Commands.Lookup("Day1/Button").GetComponent<Button>().interactable);
         Commands.Press("MapController.DailyLoginRewardOkayClicked");
         Assert.Equal(600, Int(SharedPreferences.coinsCount));
-        Map();
+        Map(settings: "canDailyRewardShow=NO");
         Assert.False(Play.Active("Canvas/DailyReward"));
         Assert.Equal("true", PlayerPrefs.GetString(SharedPreferences.recievedDailyReward));
     }

@@ -1,4 +1,7 @@
 // Test helper: a fresh engine and game state before each test, and the start's own commands.
+using System;
+using System.IO;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.StandIn;
@@ -28,13 +31,21 @@ public static class Play
         MainGameController.mission = 75;
         AudioController.currentSoundScene = AudioController.CurrentSoundScene.GameStart;
         IngredientsController.itemIsInHand = false;
+        StandInSettingsServer.SettingsFile = null;
         Scenes.Register();
     }
 
-    /// <summary>A fresh game on the start screen, as a player gets there (singletons alive).</summary>
-    public static void StartScreen()
+    /// <summary>A fresh game on the start screen, as a player gets there (singletons alive). The settings server
+    /// serves nothing, or, given settings, the shipped settings file with those key=value lines in place.</summary>
+    public static void StartScreen(params string[] settings)
     {
         Fresh();
+        if (settings.Length > 0)
+        {
+            StandInSettingsServer.SettingsFile = Path.Combine(Path.GetTempPath(), "game-tests-settings.txt");
+            File.WriteAllLines(StandInSettingsServer.SettingsFile, File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "settings.txt"))
+                .Select(line => settings.LastOrDefault(s => s.Split('=')[0] == line.Split('=')[0]) ?? line));
+        }
         Engine.LoadScene("GameStartLayer");
         Engine.Frame();
     }

@@ -68,7 +68,7 @@ public class StartTests
     [Fact]
     public void RateUsAndMoreGamesReachTheStoreAndTheAdNetwork()
     {
-        Play.StartScreen();
+        Play.StartScreen("packageURL=https://apps.example/app/cooking-game");
         Commands.Press("GameStartController.RateBtn");
         Assert.Equal(new[] { "https://apps.example/app/cooking-game" }, Engine.OpenedUrls);
         Assert.Equal("true", PlayerPrefs.GetString(SharedPreferences.rateUs));

@@ -154,12 +154,11 @@ public class StoreTests : IDisposable
     [Fact]
     public void P1_RateForRewardPaysAndNoOrLaterCloseWithAnAd()
     {
-        Play.StartScreen();
-        PlayerPrefs.SetString(SharedPreferences.packageURL, "https://apps.example/app/cooking-game");
+        Play.StartScreen("packageURL=https://apps.example/app/cooking-game", "SBR_coins=300", "SBR_gems=5");
         Spawn("SBR_PopUp");
         Commands.Press("SBRPopup.OnRateUsPressed");
         Assert.Equal("https://apps.example/app/cooking-game", Engine.OpenedUrls.Single());
-        Assert.Equal((500, 10), (Coins, Gems));
+        Assert.Equal((300, 5), (Coins, Gems));
         Assert.Null(Commands.Lookup("SBR_PopUp(Clone)", false));
         Spawn("SBR_PopUp");
         Commands.Press("SBRPopup.OnNoPressed");
@@ -168,7 +167,7 @@ public class StoreTests : IDisposable
         Assert.Null(Commands.Lookup("SBR_PopUp(Clone)", false));
         Assert.Equal("true", PlayerPrefs.GetString(SharedPreferences.RateUsNoPressed));
         Assert.Equal(new[] { "video", "video" }, Advertisement.standInShown);
-        Assert.Equal((500, 10), (Coins, Gems));
+        Assert.Equal((300, 5), (Coins, Gems));
     }
 
     [Fact]
