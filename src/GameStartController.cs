@@ -69,6 +69,7 @@ public class GameStartController : MonoBehaviour
         // then.
         Invoke("LoadingScreenDisapear", 3f);
         ShowRate();
+        ShowCustomPopup();
     }
     /// <summary>
     /// The counter goes up each start until the player rates. The popup shows on every second

@@ -78,22 +78,20 @@ public class StartTests
     }
 
     [Fact]
-    public void CrossPromotionOpensItsAddressOnYesOnlyAndClosesEitherWay()
+    public void TheCrossPromotionPopupShowsOnEachVisitUntilItsYesOpensItsAddressOnce()
     {
-        Play.StartScreen();
-        PlayerPrefs.SetString(SharedPreferences.canShowCustomPopup, "YES");
-        Commands.Press("GameStartController.ShowCustomPopup");
-        Assert.True(Play.Active("Canvas/CustomPopup"));
-        Commands.Press("GameStartController.OnCustomPopupButtons", "NO");
+        Play.StartScreen("canShowCustomPopup=YES");
+        Assert.Equal("Another game", Play.Text("Canvas/CustomPopup/Title"));
+        foreach (var answer in new[] { "NO", "YES" })
+        {
+            Assert.True(Play.Active("Canvas/CustomPopup"));
+            Commands.Press("GameStartController.OnCustomPopupButtons", answer);
+            Assert.False(Play.Active("Canvas/CustomPopup"));
+            Engine.LoadScene("GameStartLayer");
+            Engine.Frame();
+        }
         Assert.False(Play.Active("Canvas/CustomPopup"));
-        Assert.Empty(Engine.OpenedUrls);
-
-        Commands.Press("GameStartController.ShowCustomPopup");
-        Commands.Press("GameStartController.OnCustomPopupButtons", "YES");
-        Assert.False(Play.Active("Canvas/CustomPopup"));
-        Assert.Single(Engine.OpenedUrls);
-        Commands.Press("GameStartController.ShowCustomPopup");
-        Assert.False(Play.Active("Canvas/CustomPopup"));
+        Assert.Equal(new[] { "https://apps.example/app/another-game" }, Engine.OpenedUrls);
     }
 
     [Fact]
