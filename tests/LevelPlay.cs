@@ -5,10 +5,10 @@ using UnityEngine.StandIn;
 
 public static class LevelPlay
 {
-    /// <summary>Start screen, then the restaurant's levels screen and the level picked there.</summary>
-    public static void Start(int restaurant, int level, System.Action presets = null)
+    /// <summary>Start screen (with the given settings, as Play.StartScreen), then the restaurant's levels screen and the level picked there.</summary>
+    public static void Start(int restaurant, int level, System.Action presets = null, params string[] settings)
     {
-        Play.StartScreen();
+        Play.StartScreen(settings);
         for (int i = 0; i < 5; i++) PlayerPrefs.SetInt(SharedPreferences.tutorialCompleted[restaurant, i], 1);
         PlayerPrefs.SetString(SharedPreferences.SideOrderTut[restaurant], "true");
         PlayerPrefs.SetString(SharedPreferences.FirstTimeRefill, "true");

@@ -171,6 +171,29 @@ public class StoreTests : IDisposable
     }
 
     [Fact]
+    public void P1_AGameOverAfterTheRatePopupsNoWaitsForItsIntervalWithoutThrowing()
+    {
+        LevelPlay.Start(0, 0, () => PlayerPrefs.SetFloat(SharedPreferences.TargetTime[0], 8f), "canRate=YES", "alertcounterafterno=3");
+        GiveUp();
+        Assert.NotNull(Commands.Lookup("Canvas/SBR_PopUp(Clone)"));
+        Commands.Press("SBRPopup.OnNoPressed");
+        Commands.Press("MainGameController.TakeBackToLevelScreen");
+        Commands.Wait(0.1f);
+        Commands.Press("LevelsController.SelectedLevel", "0");
+        GiveUp();
+        Assert.Equal(2, PlayerPrefs.GetInt(SharedPreferences.gameOverCounter));
+        Assert.Null(Commands.Lookup("Canvas/SBR_PopUp(Clone)"));
+    }
+
+    /// <summary>The level's clock runs out and the player gives up: the game over.</summary>
+    static void GiveUp()
+    {
+        Assert.True(LevelPlay.Until(() => Play.Active("Canvas/AddTime-Popup"), 10));
+        Commands.Press("MainGameController.OnAddTimePopupButtons", "GiveUp");
+        Assert.True(LevelPlay.Until(() => Play.Active("Canvas/EndGamePopup"), 3));
+    }
+
+    [Fact]
     public void P2_RemoveAdsAndSpecialOfferPopupsStartTheirPurchaseAndClose()
     {
         Play.StartScreen();
