@@ -155,12 +155,11 @@ public class StoreTests : IDisposable
     [Fact]
     public void P1_RateForRewardPaysAndNoOrLaterCloseWithAnAd()
     {
-        Play.StartScreen();
-        PlayerPrefs.SetString(SharedPreferences.packageURL, "https://apps.example/app/cooking-game");
+        Play.StartScreen("packageURL=https://apps.example/app/cooking-game", "SBR_coins=300", "SBR_gems=5");
         Spawn("SBR_PopUp");
         Commands.Press("SBRPopup.OnRateUsPressed");
         Assert.Equal("https://apps.example/app/cooking-game", Engine.OpenedUrls.Single());
-        Assert.Equal((500, 10), (Coins, Gems));
+        Assert.Equal((300, 5), (Coins, Gems));
         Assert.Null(Commands.Lookup("SBR_PopUp(Clone)", false));
         Spawn("SBR_PopUp");
         Commands.Press("SBRPopup.OnNoPressed");
@@ -169,7 +168,30 @@ public class StoreTests : IDisposable
         Assert.Null(Commands.Lookup("SBR_PopUp(Clone)", false));
         Assert.Equal("true", PlayerPrefs.GetString(SharedPreferences.RateUsNoPressed));
         Assert.Equal(new[] { "video", "video" }, Advertisement.standInShown);
-        Assert.Equal((500, 10), (Coins, Gems));
+        Assert.Equal((300, 5), (Coins, Gems));
+    }
+
+    [Fact]
+    public void P1_AGameOverAfterTheRatePopupsNoWaitsForItsIntervalWithoutThrowing()
+    {
+        LevelPlay.Start(0, 0, () => PlayerPrefs.SetFloat(SharedPreferences.TargetTime[0], 8f), "canRate=YES", "alertcounterafterno=3");
+        GiveUp();
+        Assert.NotNull(Commands.Lookup("Canvas/SBR_PopUp(Clone)"));
+        Commands.Press("SBRPopup.OnNoPressed");
+        Commands.Press("MainGameController.TakeBackToLevelScreen");
+        Commands.Wait(0.1f);
+        Commands.Press("LevelsController.SelectedLevel", "0");
+        GiveUp();
+        Assert.Equal(2, PlayerPrefs.GetInt(SharedPreferences.gameOverCounter));
+        Assert.Null(Commands.Lookup("Canvas/SBR_PopUp(Clone)"));
+    }
+
+    /// <summary>The level's clock runs out and the player gives up: the game over.</summary>
+    static void GiveUp()
+    {
+        Assert.True(LevelPlay.Until(() => Play.Active("Canvas/AddTime-Popup"), 10));
+        Commands.Press("MainGameController.OnAddTimePopupButtons", "GiveUp");
+        Assert.True(LevelPlay.Until(() => Play.Active("Canvas/EndGamePopup"), 3));
     }
 
     [Fact]
