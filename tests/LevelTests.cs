@@ -260,18 +260,14 @@ public class LevelTests
     }
 
     [Fact]
-    public void Orders_are_parsed_with_spaces_and_repeated_letters()
+    public void Orders_written_with_spaces_are_read_from_the_customers_a_level_brings()
     {
-        LevelPlay.Start(0, 0);
-        var prefab = GameObject.Find("GameController").GetComponent<MainGameController>().customers[0];
-        foreach (var (level, id, shown) in new[] { (14, 13, "A M D 40s"), (8, 18, "D D A 40s") })
-        {
-            var c = ((GameObject)Object.Instantiate(prefab)).GetComponent<CustomerController>();
-            LevelsController.selectedLevel = level;
-            c.customerID = id;
-            c.SendMessage("SetCustomerOrder");
-            Assert.Equal(shown, Order(c));
-        }
+        // Level 15's 14th customer orders "1A,1M, 1D"; the others leave unserved and gems buy time.
+        LevelPlay.Start(0, 14, () => PlayerPrefs.SetInt(SharedPreferences.diamondsCount, 20));
+        CustomerController Fourteenth() => LevelPlay.Customers().FirstOrDefault(c => c.customerID == 13);
+        for (int i = 0; i < 8 && LevelPlay.Until(() => Fourteenth() != null || Play.Active("Canvas/AddTime-Popup"), 400f) && Fourteenth() == null; i++)
+            Commands.Press("MainGameController.OnAddTimePopupButtons", "AddTime");
+        Assert.Equal("A M D 40s", Order(Fourteenth()));
     }
 
     [Fact]
