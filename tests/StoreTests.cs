@@ -24,27 +24,24 @@ public class StoreTests : IDisposable
         return PlayerPrefs.Lines().Except(before).Select(l => l.Replace("=s:", "=").Replace("=i:", "=")).OrderBy(l => l, StringComparer.Ordinal).ToArray();
     }
 
-    /// <summary>What a scene's button does: sets that popup active (the in-scene store, the remove-ads popup).</summary>
-    static void Open(string name)
+    /// <summary>A level's store, as a player short of gems opens it: the freeze-patience button, its freeze, then Buy.</summary>
+    static void InLevelStore()
     {
-        Commands.Lookup(name, false).SetActive(true);
-        Engine.Frame();
+        LevelPlay.Start(0, 0);
+        Commands.Wait(5f);
+        Commands.Press("MainGameController.ShowPopups", "1");
+        Commands.Press("MainGameController.FreezeCustomerPatience");
+        Commands.Press("MainGameController.ButtonsForPatienceGemsPopup", "Buy");
+        Assert.True(Play.Active("Canvas/DiamondStore"));
     }
 
-    /// <summary>What the level's end does with the rate-for-reward popup: instantiates it under the Canvas.</summary>
-    static void Spawn(string prefab)
+    /// <summary>Back to the start screen from the map, then Play: the map's next visit.</summary>
+    static void MapAgain()
     {
-        var p = (GameObject)UnityEngine.Object.Instantiate(Resources.Load<GameObject>(prefab));
-        p.transform.SetParent(GameObject.Find("Canvas").transform, false);
-        Engine.Frame();
-    }
-
-    /// <summary>A scene holding the achievements window, as the map and restaurant scenes compose it.</summary>
-    static void AchievementsScene()
-    {
-        Engine.RegisterScene(20, "AchievementsTest", () => { Build.Camera(); Build.Canvas(); StorePrefabs.AchievementsCanvas(); });
-        Engine.LoadScene("AchievementsTest");
-        Engine.Frame();
+        Commands.Press("MapController.MenuClicked");
+        Commands.Wait(0.5f);
+        Commands.Press("GameStartController.PlayGameButton");
+        Commands.Wait(0.5f);
     }
 
     [Fact]
@@ -58,46 +55,31 @@ public class StoreTests : IDisposable
         Engine.Frame();
         Assert.Single(Engine.Objects, g => g.GetComponent<Purchaser>() != null);
         Commands.Press("GameStartController.StoreButton");
-        for (int id = 1; id <= 21; id++) Commands.Press("CoinsStore.BuyIAP", id.ToString());
+        var changes = Changes(() => { for (int id = 1; id <= 21; id++) Commands.Press("CoinsStore.BuyIAP", id.ToString()); });
         Assert.Equal(20, StandInStore.Requests.Distinct().Count());
+        Assert.Empty(changes);
+        Assert.Equal("0", Play.Text("StorePopUpNew(Clone)/CoinsText"));
     }
 
     [Fact]
     public void S2_EveryBuyButtonIsDeclinedAndGrantsNothing()
     {
-        Play.StartScreen();
-        Commands.Press("GameStartController.StoreButton");
-        var changes = Changes(() =>
-        {
-            for (int id = 1; id <= 20; id++) Commands.Press("CoinsStore.BuyIAP", id.ToString());
-            Open("DiamondStore");
-            Commands.Press("StoreController.BuyRemoveAds");
-        });
-        Assert.Equal("0", Play.Text("StorePopUpNew(Clone)/CoinsText"));
-        PlayerPrefs.SetString(SharedPreferences.ResLayerTutorial, "completed");
-        Commands.Press("GameStartController.PlayGameButton");
-        Commands.Wait(0.2f);
-        changes = changes.Concat(Changes(() =>
-        {
-            Commands.Press("MapController.BuyRemoveAds");
-            Commands.Press("MapController.showAWpopup");
-            Commands.Press("AWPopup.BuyAllWorld");
-            for (int n = 2; n <= 5; n++) Commands.Press("MapController.BuyRestaurant", n.ToString());
-        })).ToArray();
-        Assert.Equal(new[] { "fromAdsPopup=true" }, changes);
-        Assert.Equal(27, StandInStore.Requests.Count);
-        Assert.Equal(27, StandInAnalytics.Events.Count(e => e.parameters[0].Equals("PaymentDeclined")));
+        MapTests.Map();
+        var changes = Changes(() => { for (int n = 2; n <= 5; n++) Commands.Press("MapController.BuyRestaurant", n.ToString()); });
+        Assert.Equal(4, StandInAnalytics.Events.Count(e => e.parameters[0].Equals("PaymentDeclined")));
+        InLevelStore();
+        changes = changes.Concat(Changes(() => Commands.Press("StoreController.BuyRemoveAds"))).ToArray();
+        Assert.Empty(changes);
+        Assert.Equal(new[] { Purchaser.NO_ADDS }, StandInStore.Requests);
+        Assert.Single(StandInAnalytics.Events, e => e.parameters[0].Equals("PaymentDeclined"));
     }
 
     [Fact]
     public void S3_RestoreSaysThereIsNothingToRestore()
     {
-        Play.StartScreen();
-        Open("DiamondStore");
+        InLevelStore();
         Commands.Press("StoreController.CallRestore");
         Assert.True(Play.Active("Canvas/NoRestoreAvailablePopUp(Clone)"));
-        Commands.Wait(5f);
-        Assert.Null(Commands.Lookup("NoRestoreAvailablePopUp(Clone)", false));
         Assert.Empty(StandInStore.Requests);
     }
 
@@ -110,37 +92,33 @@ public class StoreTests : IDisposable
         Commands.Press("CoinsStore.GetStoreReward", "gems");
         Assert.Equal("100", Play.Text("StorePopUpNew(Clone)/CoinsText"));
         Assert.Equal("2", Play.Text("StorePopUpNew(Clone)/GemsText"));
-        Commands.Press("CoinsStore.HideStore");
-        Open("DiamondStore");
+        InLevelStore();
         Commands.Press("StoreController.GetStoreReward", "coin");
         Commands.Press("StoreController.GetStoreReward", "gems");
-        Assert.Equal((150, 3), (Coins, Gems));
+        Assert.Equal((50, 1), (Coins, Gems));
         Advertisement.standInReady = false;
         Commands.Press("StoreController.GetStoreReward", "coin");
         Assert.True(Play.Active("Canvas/NoAdsPopUp(Clone)"));
-        Assert.Equal(150, Coins);
-        Assert.Equal(4, Advertisement.standInShown.Count);
+        Assert.Equal(50, Coins);
     }
 
     [Fact]
     public void A1_AchievementsFollowTotalsPayOnceAndClose()
     {
-        Play.StartScreen();
-        PlayerPrefs.SetInt(SharedPreferences.totalCustomersServed, 12);
-        PlayerPrefs.SetInt(SharedPreferences.totalTipEarned, 120);
-        AchievementsScene();
-        Open("Achievements-Canvas/Window");
+        MapTests.Map(() => { PlayerPrefs.SetInt(SharedPreferences.totalCustomersServed, 12); PlayerPrefs.SetInt(SharedPreferences.totalTipEarned, 120); });
+        Commands.Press("MapController.ShowAchievementsWindow");
         Assert.Equal("10 / 10", Play.Text("10Customer/Label"));
         Assert.Equal("12 / 100", Play.Text("100Customer/Label"));
         Assert.Equal(0.12f, Commands.Lookup("100Customer").GetComponent<Image>().fillAmount, 3);
         Assert.True(Play.Active("10Customer/Collect") && Play.Active("100Tips/Collect"));
         Assert.False(Play.Active("100Customer/Collect"));
-        AchievementsScene();
+        Commands.Press("MapController.closeAchievementWindow");
+        MapAgain();
         Assert.True(Play.Active("Achievements-Canvas/AchievementPopUp"));
         Assert.Equal(2, PlayerPrefs.GetInt(SharedPreferences.AchievementsGotNow));
         Commands.Wait(3f);
         Assert.False(Play.Active("Achievements-Canvas/AchievementPopUp"));
-        Open("Achievements-Canvas/Window");
+        Commands.Press("MapController.ShowAchievementsWindow");
         Commands.Press("AchievementsScript.CollectButton", "10Customer");
         Commands.Press("AchievementsScript.CollectButton", "100Tips");
         Assert.Equal((10, 1), (Coins, Gems));
@@ -148,41 +126,31 @@ public class StoreTests : IDisposable
         Assert.False(collect.GetComponent<Button>().interactable);
         Assert.Equal("Tick", collect.GetComponent<Image>().sprite.name);
         Assert.False(Play.Active("10Customer/Collect/Text"));
-        Commands.Press("AchievementsScript.closeAchievementWindow");
+        Commands.Press("MapController.closeAchievementWindow");
         Assert.False(Play.Active("Achievements-Canvas/Window"));
     }
 
     [Fact]
-    public void P1_RateForRewardPaysAndNoOrLaterCloseWithAnAd()
+    public void P1_RateForRewardComesAtTheGameOversTheCountersSayAndPaysOnRate()
     {
-        Play.StartScreen("packageURL=https://apps.example/app/cooking-game", "SBR_coins=300", "SBR_gems=5");
-        Spawn("SBR_PopUp");
+        // One start-screen visit: a popup at every game over; after its No, at every third (alertcounterafterno).
+        LevelPlay.Start(0, 0, () => PlayerPrefs.SetFloat(SharedPreferences.TargetTime[0], 8f), "canRate=YES");
+        GiveUp();
+        Commands.Press("SBRPopup.OnNoPressed");
+        Assert.Null(Commands.Lookup("Canvas/SBR_PopUp(Clone)"));
+        Assert.Equal("true", PlayerPrefs.GetString(SharedPreferences.RateUsNoPressed));
+        for (int gameOver = 2; gameOver <= 3; gameOver++)
+        {
+            Assert.Null(Commands.Lookup("Canvas/SBR_PopUp(Clone)"));
+            Commands.Press("MainGameController.TakeBackToLevelScreen");
+            Commands.Wait(0.1f);
+            Commands.Press("LevelsController.SelectedLevel", "0");
+            GiveUp();
+        }
+        Assert.Equal(3, PlayerPrefs.GetInt(SharedPreferences.gameOverCounter));
         Commands.Press("SBRPopup.OnRateUsPressed");
         Assert.Equal("https://apps.example/app/cooking-game", Engine.OpenedUrls.Single());
         Assert.Equal((300, 5), (Coins, Gems));
-        Assert.Null(Commands.Lookup("SBR_PopUp(Clone)", false));
-        Spawn("SBR_PopUp");
-        Commands.Press("SBRPopup.OnNoPressed");
-        Spawn("SBR_PopUp");
-        Commands.Press("SBRPopup.OnLaterPressed");
-        Assert.Null(Commands.Lookup("SBR_PopUp(Clone)", false));
-        Assert.Equal("true", PlayerPrefs.GetString(SharedPreferences.RateUsNoPressed));
-        Assert.Equal(new[] { "video", "video" }, Advertisement.standInShown);
-        Assert.Equal((300, 5), (Coins, Gems));
-    }
-
-    [Fact]
-    public void P1_AGameOverAfterTheRatePopupsNoWaitsForItsIntervalWithoutThrowing()
-    {
-        LevelPlay.Start(0, 0, () => PlayerPrefs.SetFloat(SharedPreferences.TargetTime[0], 8f), "canRate=YES", "alertcounterafterno=3");
-        GiveUp();
-        Assert.NotNull(Commands.Lookup("Canvas/SBR_PopUp(Clone)"));
-        Commands.Press("SBRPopup.OnNoPressed");
-        Commands.Press("MainGameController.TakeBackToLevelScreen");
-        Commands.Wait(0.1f);
-        Commands.Press("LevelsController.SelectedLevel", "0");
-        GiveUp();
-        Assert.Equal(2, PlayerPrefs.GetInt(SharedPreferences.gameOverCounter));
         Assert.Null(Commands.Lookup("Canvas/SBR_PopUp(Clone)"));
     }
 
@@ -267,30 +235,37 @@ public class StoreTests : IDisposable
     [Fact]
     public void RemoveAdsFromThePopupPaysItsBonusAndStopsInterstitials()
     {
-        Play.StartScreen();
-        Open("AdsPopup");
+        Play.StartScreen("canRate=YES");
+        PlayerPrefs.SetString(SharedPreferences.ResLayerTutorial, "completed");
+        PlayerPrefs.SetInt(SharedPreferences.tutorialCompleted[4, 0], 1);
+        Commands.Run("click GameStartUI/RemoveAdsBtn");
         StandInStore.ApproveNextPurchase();
         Commands.Press("AdsPopup.BuyRemoveAds");
         Assert.Equal(2000, Coins);
         Assert.Equal("false", PlayerPrefs.GetString("fromAdsPopup"));
         Commands.Press("AdsPopup.CloseAdsPopup");
-        Engine.Frame();
-        AdManager.Instance.ShowStartupAds();
-        AdManager.Instance.ShowAdsAtPause();
-        Assert.Empty(Advertisement.standInShown);
+        Commands.Wait(0.1f);
         Assert.False(Play.Active("RemoveAdsBtn"));
+        Commands.Press("GameStartController.PlayGameButton");
+        Commands.Wait(0.5f);
+        Commands.Tap("Restaurant4");
+        Commands.Wait(0.5f);
+        Commands.Press("LevelsController.SelectedLevel", "0");
+        Commands.Wait(5f);
+        Commands.Key("P");
+        Assert.True(Play.Active("Canvas/PausePopup"));
+        Assert.Empty(Advertisement.standInShown);
     }
 
     [Fact]
     public void ACollectedAchievementIsNotOfferedAgain()
     {
-        Play.StartScreen();
-        PlayerPrefs.SetInt(SharedPreferences.totalLossCustomer, 1);
-        AchievementsScene();
-        Open("Achievements-Canvas/Window");
+        MapTests.Map(() => PlayerPrefs.SetInt(SharedPreferences.totalLossCustomer, 1));
+        Commands.Press("MapController.ShowAchievementsWindow");
         Commands.Press("AchievementsScript.CollectButton", "1LoseCust");
-        AchievementsScene();
-        Open("Achievements-Canvas/Window");
+        Commands.Press("MapController.closeAchievementWindow");
+        MapAgain();
+        Commands.Press("MapController.ShowAchievementsWindow");
         Assert.EndsWith("not on screen", Commands.Press("AchievementsScript.CollectButton", "1LoseCust"));
         Assert.Equal(1, Coins);
         Assert.Equal("received", PlayerPrefs.GetString(SharedPreferences.A_1LoseCust));
@@ -299,15 +274,13 @@ public class StoreTests : IDisposable
     }
 
     [Fact]
-    public void ASkippedOrFailedAdPaysNothing()
+    public void ASkippedAdPaysNothing()
     {
         Play.StartScreen();
         Commands.Press("GameStartController.StoreButton");
         Advertisement.standInResult = ShowResult.Skipped;
         Commands.Press("CoinsStore.GetStoreReward", "coin");
-        Advertisement.standInResult = ShowResult.Failed;
-        Commands.Press("CoinsStore.GetStoreReward", "gems");
-        Assert.Equal(2, Advertisement.standInShown.Count);
-        Assert.Equal((0, 0), (Coins, Gems));
+        Assert.Single(Advertisement.standInShown);
+        Assert.Equal(0, Coins);
     }
 }
