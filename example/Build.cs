@@ -42,10 +42,10 @@ public static class Build
         return cam;
     }
 
-    /// <summary>The object's button (made when missing) with its click wired to that public method, as the scene keeps it.</summary>
+    /// <summary>The object's button (the stand-in adds one when missing) with its click wired to that public method, as the scene keeps it.</summary>
     public static Button Wire(this GameObject g, Object target, string method, object argument = null)
     {
-        var b = g.GetComponent<Button>() ?? g.AddComponent<Button>();
+        var b = g.GetComponent<Button>();
         b.onClick.AddPersistentCall(target, method, argument);
         return b;
     }

@@ -52,12 +52,12 @@ public static class Commands
     {
         int dot = scriptDotMethod.LastIndexOf('.');
         string script = scriptDotMethod.Substring(0, dot), method = scriptDotMethod.Substring(dot + 1);
-        var wired = Engine.Objects.SelectMany(g => g.GetComponents<Button>())
-            .Where(b => b.onClick.persistentCalls.Any(c => c.method == method && c.target.GetType().Name == script)).ToList();
+        bool Calls(Button b, bool withArgument) => b.onClick.persistentCalls.Any(c => c.method == method
+            && c.target.GetType().Name == script && (!withArgument || arg == null || ArgumentText(c.argument) == arg));
+        var wired = Engine.Objects.SelectMany(g => g.GetComponents<Button>()).Where(b => Calls(b, false)).ToList();
         if (wired.Count > 0)
         {
-            var button = wired.FirstOrDefault(b => b.gameObject.activeInHierarchy && b.interactable
-                && b.onClick.persistentCalls.Any(c => c.method == method && (arg == null || ArgumentText(c.argument) == arg)));
+            var button = wired.FirstOrDefault(b => b.gameObject.activeInHierarchy && b.interactable && Calls(b, true));
             return button == null ? "the button for " + scriptDotMethod + " is not on screen" : Click(button);
         }
         var target = Engine.Objects.Where(g => g.activeInHierarchy)

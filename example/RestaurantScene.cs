@@ -248,9 +248,7 @@ public static class RestaurantScene
             "BuyGemsPopupForPatience", "BuyGemsPopupForTimer", "AddTime-Popup", "SadGirl", "HappyGirl" })
             Build.Obj(n, c, false);
         Build.Text("Message", Build.Obj("AchievementsPopup", c, false));
-        var patienceTut = Build.Obj("PatienceTut", c, false);
-        Build.Text("Text", Build.Obj("Image", patienceTut));
-        Build.Add<Button>("OK", patienceTut);
+        Build.Text("Text", Build.Obj("Image", Build.Obj("PatienceTut", c, false)));
     }
 
     /// <summary>The lesson controller (Cook for 0, 2, 4; Bake for 1, 3), its arrow and the CT canvas.</summary>
