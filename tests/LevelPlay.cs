@@ -30,6 +30,14 @@ public static class LevelPlay
         return condition();
     }
 
+    /// <summary>The level's clock runs out and the player gives up: the game over.</summary>
+    public static void GiveUp()
+    {
+        Xunit.Assert.True(Until(() => Play.Active("Canvas/AddTime-Popup"), 10));
+        Commands.Press("MainGameController.OnAddTimePopupButtons", "GiveUp");
+        Xunit.Assert.True(Until(() => Play.Active("Canvas/EndGamePopup"), 3));
+    }
+
     /// <summary>The customers in the room (tag customer).</summary>
     public static CustomerController[] Customers() =>
         System.Array.ConvertAll(GameObject.FindGameObjectsWithTag("customer"), g => g.GetComponent<CustomerController>());

@@ -203,9 +203,7 @@ public class LevelTests
     {
         LevelPlay.Start(0, 0, () => PlayerPrefs.SetFloat(SharedPreferences.TargetTime[0], 8f));
         int lives = InitScript.Instance.GetLife();
-        Assert.True(LevelPlay.Until(() => Play.Active("Canvas/AddTime-Popup"), 10));
-        Commands.Press("MainGameController.OnAddTimePopupButtons", "GiveUp");
-        Assert.True(LevelPlay.Until(() => Play.Active("Canvas/EndGamePopup"), 3));
+        LevelPlay.GiveUp();
         Assert.True(Play.Active("Canvas/SadGirl"));
         Assert.Equal(lives - 1, InitScript.Instance.GetLife());
         Assert.Equal(0, Int(SharedPreferences.xpCount));
@@ -215,9 +213,7 @@ public class LevelTests
     public void G10_after_the_level_upgrade_kitchen_and_back_to_levels()
     {
         LevelPlay.Start(0, 0, () => { PlayerPrefs.SetFloat(SharedPreferences.TargetTime[0], 8f); PlayerPrefs.SetInt(SharedPreferences.coinsCount, 1000); });
-        LevelPlay.Until(() => Play.Active("Canvas/AddTime-Popup"), 10);
-        Commands.Press("MainGameController.OnAddTimePopupButtons", "GiveUp");
-        LevelPlay.Until(() => Play.Active("Canvas/EndGamePopup"), 3);
+        LevelPlay.GiveUp();
         Commands.Press("MainGameController.UpgradeClicked");
         Assert.True(Play.Active("Canvas/UpgradeKitchenPopup") && !Play.Active("Canvas/SadGirl"));
         Commands.Press("KitchenUpgradeController.SelectedRow", "3");

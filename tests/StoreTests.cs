@@ -135,7 +135,7 @@ public class StoreTests : IDisposable
     {
         // One start-screen visit: a popup at every game over; after its No, at every third (alertcounterafterno).
         LevelPlay.Start(0, 0, () => PlayerPrefs.SetFloat(SharedPreferences.TargetTime[0], 8f), "canRate=YES");
-        GiveUp();
+        LevelPlay.GiveUp();
         Commands.Press("SBRPopup.OnNoPressed");
         Assert.Null(Commands.Lookup("Canvas/SBR_PopUp(Clone)"));
         Assert.Equal("true", PlayerPrefs.GetString(SharedPreferences.RateUsNoPressed));
@@ -145,21 +145,13 @@ public class StoreTests : IDisposable
             Commands.Press("MainGameController.TakeBackToLevelScreen");
             Commands.Wait(0.1f);
             Commands.Press("LevelsController.SelectedLevel", "0");
-            GiveUp();
+            LevelPlay.GiveUp();
         }
         Assert.Equal(3, PlayerPrefs.GetInt(SharedPreferences.gameOverCounter));
         Commands.Press("SBRPopup.OnRateUsPressed");
         Assert.Equal("https://apps.example/app/cooking-game", Engine.OpenedUrls.Single());
         Assert.Equal((300, 5), (Coins, Gems));
         Assert.Null(Commands.Lookup("Canvas/SBR_PopUp(Clone)"));
-    }
-
-    /// <summary>The level's clock runs out and the player gives up: the game over.</summary>
-    static void GiveUp()
-    {
-        Assert.True(LevelPlay.Until(() => Play.Active("Canvas/AddTime-Popup"), 10));
-        Commands.Press("MainGameController.OnAddTimePopupButtons", "GiveUp");
-        Assert.True(LevelPlay.Until(() => Play.Active("Canvas/EndGamePopup"), 3));
     }
 
     [Fact]
