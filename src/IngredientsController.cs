@@ -66,7 +66,7 @@ public class IngredientsController : MonoBehaviour
 			else
 			{
 				GetComponent<ProductMover>().enabled = false;
-				transform.localPosition = new Vector3(0, 0, -0.2f);
+				transform.position = homePosition;
 			}
 		}
 		if (factoryID >= 1 && factoryID <= 4)
@@ -150,11 +150,12 @@ public class IngredientsController : MonoBehaviour
 		}
 		else if (state == "dish")
 		{
-			// The dish's ProductMover follows the pointer and delivers it on release.
+			// The dish's ProductMover follows the pointer; on release Update delivers it or puts it back.
 			if (!MainGameController.deliveryQueueIsFull && transform.parent.tag != "serverPlate")
 			{
 				GetComponent<ProductMover>().enabled = true;
 				itemIsInHand = true;
+				homePosition = transform.position;
 			}
 		}
 		else if (state == "cooked" || state == "filled" || state == "burnt")
