@@ -37,8 +37,10 @@ public static class Commands
                 default: return "unknown command: " + p[0];
             }
         }
-        catch (Exception e) { return "cannot run \"" + line + "\": " + (e.InnerException ?? e).Message; }
+        catch (Exception e) { return "cannot run \"" + line + "\": " + OneLine((e.InnerException ?? e).Message); }
     }
+
+    static string OneLine(string message) => string.Join(" ", message.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries));
 
     static float Number(string s) => float.Parse(s, NumberStyles.Float, CultureInfo.InvariantCulture);
 
@@ -50,6 +52,7 @@ public static class Commands
     /// </summary>
     public static string Press(string scriptDotMethod, string arg = null)
     {
+        Engine.RunStarts();
         int dot = scriptDotMethod.LastIndexOf('.');
         string script = scriptDotMethod.Substring(0, dot), method = scriptDotMethod.Substring(dot + 1);
         bool Calls(Button b, bool withArgument) => b.onClick.persistentCalls.Any(c => c.method == method
@@ -68,7 +71,7 @@ public static class Commands
         if (m == null) return "no method " + scriptDotMethod;
         object[] args = arg == null ? new object[0] : new[] { Convert(arg, m.GetParameters()[0].ParameterType) };
         try { m.Invoke(target, args); }
-        catch (TargetInvocationException e) { Engine.Frame(); return "error: " + e.InnerException.Message; }
+        catch (TargetInvocationException e) { Engine.Frame(); return "error: " + OneLine(e.InnerException.Message); }
         Engine.Frame();
         return "ok";
     }
@@ -79,6 +82,7 @@ public static class Commands
     /// <summary>The active, interactable Button at that path: its onClick runs, then a frame.</summary>
     public static string Click(string path)
     {
+        Engine.RunStarts();
         var button = Lookup(path)?.GetComponents<Button>().FirstOrDefault(b => b.interactable);
         return button == null ? "no clickable button at " + path : Click(button);
     }
@@ -86,7 +90,7 @@ public static class Commands
     static string Click(Button button)
     {
         try { button.onClick.Invoke(); }
-        catch (TargetInvocationException e) { Engine.Frame(); return "error: " + e.InnerException.Message; }
+        catch (TargetInvocationException e) { Engine.Frame(); return "error: " + OneLine(e.InnerException.Message); }
         Engine.Frame();
         return "ok";
     }
@@ -164,6 +168,7 @@ public static class Commands
     /// <summary>The scene's name, the time scale, and the path and text of every active Text.</summary>
     public static string Show()
     {
+        Engine.RunStarts();
         var lines = Engine.Objects.Where(g => g.activeInHierarchy)
             .SelectMany(g => g.GetComponents<Text>().Where(t => t.enabled).Select(t => PathOf(g) + ": " + t.text));
         return "scene " + Engine.SceneName + ", timeScale " + Time.timeScale.ToString(CultureInfo.InvariantCulture)

@@ -117,18 +117,13 @@ namespace UnityEngine.UI
 
 namespace UnityEngine.Events
 {
-    public delegate void UnityAction();
-
-    /// <summary>The calls a scene keeps on an event (target, public method name, at most one argument),
-    /// then the listeners added by code; Invoke runs them in that order.</summary>
+    /// <summary>The calls a scene keeps on an event (target, public method name, at most one argument);
+    /// Invoke runs them in that order.</summary>
     public class UnityEvent
     {
         public readonly List<(Object target, string method, object argument)> persistentCalls = new List<(Object, string, object)>();
-        readonly List<UnityAction> listeners = new List<UnityAction>();
 
         public void AddPersistentCall(Object target, string method, object argument = null) => persistentCalls.Add((target, method, argument));
-        public void AddListener(UnityAction call) => listeners.Add(call);
-        public void RemoveListener(UnityAction call) => listeners.Remove(call);
 
         public void Invoke()
         {
@@ -137,7 +132,6 @@ namespace UnityEngine.Events
                 var args = argument == null ? new object[0] : new[] { argument };
                 target.GetType().GetMethods().First(m => m.Name == method && m.GetParameters().Length == args.Length).Invoke(target, args);
             }
-            foreach (var call in listeners.ToList()) call();
         }
     }
 }

@@ -272,7 +272,8 @@ namespace UnityEngine.StandIn
             }
         }
 
-        static void RunStarts()
+        /// <summary>Start for every awake, active behaviour that has not had it, as the next frame begins with.</summary>
+        public static void RunStarts()
         {
             while (true)
             {
