@@ -26,15 +26,19 @@ public static class GameStartScene
         start.audioOffImage = new Sprite { name = "audio-off" };
         start.RatePopup = Build.Obj("RatePopup", c, false);
         Build.Obj("Close", start.RatePopup).Wire(start.RatePopup, "SetActive", false);
+        Build.Obj("Rate", start.RatePopup).Wire(start, "RateBtn");
         start.CustomPopup = Build.Obj("CustomPopup", c, false);
         start.CustomPopup_Title = Build.Text("Title", start.CustomPopup);
         start.CustomPopup_Text = Build.Text("Text", start.CustomPopup);
+        foreach (var answer in new[] { "YES", "NO" }) Build.Obj(answer, start.CustomPopup).Wire(start, "OnCustomPopupButtons", answer);
         // The in-scene store and the remove-ads popup (opened by RemoveAdsBtn) hide the start UI while open.
         StorePrefabs.DiamondStore(canvas, ui);
         var ads = Build.Add<AdsPopup>("AdsPopup", c, false);
         ads.AdsPopupText = Build.Text("Text", ads.gameObject);
         ads.gameObject.AddComponent<PopupHandler>().ObjectsToDisable = new[] { ui };
         start.RemoveAdsBtn.Wire(ads.gameObject, "SetActive", true);
+        Build.Obj("Buy", ads.gameObject).Wire(ads, "BuyRemoveAds");
+        Build.Obj("Close", ads.gameObject).Wire(ads, "CloseAdsPopup");
     }
 
     /// <summary>AudioController (eight scene tracks), billing, analytics, ads, lives and the plugin settings.</summary>
@@ -64,6 +68,7 @@ public static class GameStartScene
         {
             Build.Add<Button>("Buy", Build.Obj("Combo" + i, store));
         }
+        Build.Obj("Close", store).Wire(coins, "HideStore");
         Engine.RegisterResource("StorePopUpNew", store);
     }
 }

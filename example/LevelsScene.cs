@@ -34,6 +34,7 @@ public static class LevelsScene
         levels.canvas = canvas;
         levels.levelSprites = new[] { new Sprite { name = "level-open" }, new Sprite { name = "level-done" } };
         levels.loadingSplash = Build.Obj("LoadingSplash", c, false);
+        for (int i = 0; i < 20; i++) content.transform.GetChild(i).gameObject.Wire(levels, "SelectedLevel", i);
 
         KitchenUpgradeController(c);
     }
@@ -44,7 +45,15 @@ public static class LevelsScene
         var kitchen = Build.Add<KitchenUpgradeController>("KitchenUpgradeController");
         kitchen.gameObject.AddComponent<AudioSource>();
         kitchen.buyCoinsPopup = Build.Obj("NotEnoughCoins-Popup", c, false);
+        Build.Obj("Close", kitchen.buyCoinsPopup).Wire(kitchen, "CloseCoinsPopup");
+        Build.Obj("Store", kitchen.buyCoinsPopup).Wire(kitchen, "StoreCoinsPopup");
         Commands.Lookup("UpgradeDescription-Background/Upgrade-Button", false).Wire(kitchen, "UpgradeButton");
+        // Row N is SelectedRow's case N + 1.
+        for (int r = 0; r < 6; r++) Commands.Lookup("Upgrade-ScrollRect/Content/Row" + r, false).Wire(kitchen, "SelectedRow", r + 1);
+        Commands.Lookup("UpgradeKitchenPopup/Background/Cross", false).Wire(kitchen, "CrossButton");
+        Commands.Lookup("UpgradeKitchenPopup/Background/SpecialUpgrades", false).Wire(kitchen, "SpecialUpgradesButton");
+        Commands.Lookup("SpecialUpgradesPopup/Background/Cross", false).Wire(kitchen, "SpecialUpgradesCrossButton");
+        Commands.Lookup("SpecialUpgradesPopup/Background/Back", false).Wire(kitchen, "SpecialUpgradesBackButton");
     }
 
     /// <summary>Kitchen upgrades (six rows; the description's children in the order the code reads them)
@@ -67,6 +76,9 @@ public static class LevelsScene
         {
             Build.Add<Image>("Item" + s, special);
         }
+        // The popups' buttons come after the children the code reads by index.
+        foreach (var n in new[] { "Cross", "Back" }) Build.Obj(n, special);
+        foreach (var n in new[] { "Cross", "SpecialUpgrades" }) Build.Obj(n, background);
     }
 
     public static void RegisterPrefabs() { }

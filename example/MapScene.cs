@@ -50,7 +50,9 @@ public static class MapScene
         {
             Build.Add<Button>("Button", Build.Obj("Day" + d, days));
         }
-        Build.Add<AWPopup>("AWpopup", c, false);
+        var awPopup = Build.Add<AWPopup>("AWpopup", c, false);
+        Build.Obj("Buy", awPopup.gameObject).Wire(awPopup, "BuyAllWorld");
+        Build.Obj("Close", awPopup.gameObject).Wire(awPopup, "CloseAwPopup");
 
         // The map lesson's pieces.
         Build.Obj("BrightSpot", c, false);
@@ -90,6 +92,7 @@ public static class MapScene
         sp.Wire(map, "ShowSpecialOffer");
         Commands.Lookup("Coins-Background/Add").Wire(map, "AddCoinsClicked");
         Commands.Lookup("Diamonds-Background/Add").Wire(map, "AddGemsClicked");
+        Build.Obj("OK", daily).Wire(map, "DailyLoginRewardOkayClicked");
 
         // The lesson points at the restaurant the remote flag opens for free (4 on "YES", else 3).
         int open = PlayerPrefs.GetString("canRate") == "YES" ? 4 : 3;
@@ -111,15 +114,17 @@ public static class MapScene
             var store = p.AddComponent<CoinsStore>();
             store.coinsText = Build.Text("CoinsText", p);
             store.GemsText = Build.Text("GemsText", p);
+            Build.Obj("Close", p).Wire(store, "HideStore");
             Engine.RegisterResource(page, p);
         }
         var settings = Engine.Prefab("SettingsPopup");
         var s = settings.AddComponent<SettingsController>();
         s.musicSlider = Build.Add<Slider>("MusicSlider", settings);
         s.effectsSlider = Build.Add<Slider>("EffectsSlider", settings);
+        Build.Obj("Close", settings).Wire(s, "HideSettings");
         Engine.RegisterResource("SettingsPopup", settings);
         var offer = Engine.Prefab("SpecialOfferPopUpFREE");
-        offer.AddComponent<SpPopup>();
+        StorePrefabs.SpecialOfferButtons(offer.AddComponent<SpPopup>());
         Engine.RegisterResource("SpecialOfferPopUpFREE", offer);
     }
 }

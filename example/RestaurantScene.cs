@@ -157,6 +157,12 @@ public static class RestaurantScene
         m.FreezButton.Wire(m, "ShowPopups", 1);
         Find(c, "FreezeTimerPopup/Freeze").Wire(m, "FreezeTime");
         Find(c, "FreezePatiencePopup/Freeze").Wire(m, "FreezeCustomerPatience");
+        Find(c, "FreezePatiencePopup/Cross").Wire(m, "OnPopupCloseButtons", 1);
+        Find(c, "FreezeTimerPopup/Cross").Wire(m, "OnPopupCloseButtons", 2);
+        // The end popups' buttons: the kitchen upgrade, the levels screen and the start screen.
+        foreach (var popup in new[] { "EndGamePopup", "GameWinPopUp" })
+            foreach (var (button, handler) in new[] { ("Upgrade", "UpgradeClicked"), ("Levels", "TakeBackToLevelScreen"), ("Home", "OnHomeButtonClick") })
+                Find(c, popup + "/" + button).Wire(m, handler);
         foreach (var b in new[] { "AddTime", "GiveUp" }) Find(c, "AddTime-Popup/" + b).Wire(m, "OnAddTimePopupButtons", b);
         foreach (var b in new[] { "Cross", "Buy", "Ad" })
         {

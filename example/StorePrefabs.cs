@@ -18,8 +18,17 @@ public static class StorePrefabs
     {
         Popup("NoRestoreAvailablePopUp", "No purchases to restore.");
         Popup("NoAdsPopUp", "No ad is available right now.");
-        Popup("SBR_PopUp", "Rate us for a reward!").AddComponent<SBRPopup>();
-        Popup("SpecialOfferPopUp", "Special offer").AddComponent<SpPopup>();
+        var sbr = Popup("SBR_PopUp", "Rate us for a reward!").AddComponent<SBRPopup>();
+        foreach (var (button, handler) in new[] { ("Rate", "OnRateUsPressed"), ("No", "OnNoPressed"), ("Later", "OnLaterPressed") })
+            Build.Obj(button, sbr.gameObject).Wire(sbr, handler);
+        SpecialOfferButtons(Popup("SpecialOfferPopUp", "Special offer").AddComponent<SpPopup>());
+    }
+
+    /// <summary>The special offer's Buy and Close, wired to its own handlers.</summary>
+    public static void SpecialOfferButtons(SpPopup offer)
+    {
+        Build.Obj("Buy", offer.gameObject).Wire(offer, "BuySpecialOffer");
+        Build.Obj("Close", offer.gameObject).Wire(offer, "CloseSpPopup");
     }
 
     static GameObject Popup(string name, string message)
@@ -41,6 +50,10 @@ public static class StorePrefabs
         store.gameObject.AddComponent<AudioSource>();
         store.gameObject.AddComponent<PopupHandler>().ObjectsToDisable = hide;
         Build.Obj("Close", store.gameObject).Wire(store.gameObject, "SetActive", false);
+        Build.Obj("RemoveAds", store.gameObject).Wire(store, "BuyRemoveAds");
+        Build.Obj("Restore", store.gameObject).Wire(store, "CallRestore");
+        Build.Obj("FreeCoins", store.gameObject).Wire(store, "GetStoreReward", "coin");
+        Build.Obj("FreeGems", store.gameObject).Wire(store, "GetStoreReward", "gems");
         return store;
     }
 
