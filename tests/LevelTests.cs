@@ -224,6 +224,7 @@ public class LevelTests
         Assert.True(Play.Active("Canvas/EndGamePopup") && !Play.Active("Canvas/UpgradeKitchenPopup"));
         Commands.Press("MainGameController.TakeBackToLevelScreen");
         Assert.Equal("LevelsLayer", Engine.SceneName);
+        Assert.Equal("ok", Commands.Press("LevelsController.KitchenUpgradesClicked"));
         Assert.Empty(Engine.Errors);
     }
 

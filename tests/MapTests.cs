@@ -119,13 +119,14 @@ public class MapTests : IDisposable
     }
 
     [Fact]
-    public void M4_DailyRewardShowsTheDayAndPaysOnOk()
+    public void M4_DailyRewardShowsTheDayAndItsOkPaysOnce()
     {
         Map(settings: "canDailyRewardShow=YES");
         Assert.True(Play.Active("Canvas/DailyReward"));
         Assert.True(Commands.Lookup("Day1/Button").GetComponent<Button>().interactable);
-        Commands.Press("MapController.DailyLoginRewardOkayClicked");
+        Assert.Equal("ok", Commands.Press("MapController.DailyLoginRewardOkayClicked"));
         Assert.False(Play.Active("Canvas/DailyReward"));
+        Assert.Equal("the button for MapController.DailyLoginRewardOkayClicked is not on screen", Commands.Press("MapController.DailyLoginRewardOkayClicked"));
         Assert.Equal(500, Int(SharedPreferences.coinsCount));
         Assert.Equal("500", Play.Text("Coins-Text"));
     }

@@ -21,22 +21,38 @@ public class StartTests
         Assert.Empty(Engine.Errors);
     }
 
-    [Fact]
-    public void AMistypedCommandAnswersAndTheSessionGoesOnAndSavesItsPrefs()
+    /// <summary>The start run on a fresh temporary prefs file and the shipped settings, with that input; its output lines.</summary>
+    static string[] Session(string input)
     {
         Play.Fresh();
         string prefs = Path.GetTempFileName();
         var output = new StringWriter();
         var (stdin, stdout) = (System.Console.In, System.Console.Out);
-        System.Console.SetIn(new StringReader("wait two\nwait 1,5\npress X\nwait 3\npress GameStartController.AudioBtnPressed\n"));
+        System.Console.SetIn(new StringReader(input));
         System.Console.SetOut(output);
         try { Program.Main(new[] { prefs }); }
         finally { System.Console.SetIn(stdin); System.Console.SetOut(stdout); }
-        var answers = output.ToString().Split(System.Environment.NewLine);
-        Assert.Equal(3, answers.Count(a => a.StartsWith("cannot run")));
-        Assert.Equal("GameStartLayer", Engine.SceneName);
-        Assert.Contains("IsAudioOff=s:true", File.ReadAllLines(prefs));
+        var answers = output.ToString().Split(System.Environment.NewLine).Append(File.ReadAllText(prefs)).ToArray();
         File.Delete(prefs);
+        return answers;
+    }
+
+    [Fact]
+    public void AMistypedCommandAnswersOneLineAndTheSessionGoesOnAndSavesItsPrefs()
+    {
+        var answers = Session("wait two\nwait 1,5\npress X\nwait 3\npress GameStartController.AudioBtnPressed\n");
+        Assert.Equal(3, answers.Count(a => a.StartsWith("cannot run")));
+        Assert.Contains(answers, a => a.StartsWith("cannot run \"press X\"") && a.EndsWith("Actual value was -1."));
+        Assert.Equal("GameStartLayer", Engine.SceneName);
+        Assert.Contains("IsAudioOff=s:true", answers.Last());
+    }
+
+    [Fact]
+    public void TheShippedSessionWinsLevelOneFromAFreshGame()
+    {
+        Session(File.ReadAllText(Path.Combine(System.AppContext.BaseDirectory, "session.txt")));
+        Assert.True(Play.Active("Canvas/GameWinPopUp"));
+        Assert.Empty(Engine.Errors);
     }
 
     [Fact]
@@ -84,9 +100,16 @@ public class StartTests
     }
 
     [Fact]
-    public void RateUsAndMoreGamesReachTheStoreAndTheAdNetwork()
+    public void TheRatePopupOnEverySecondStartAndMoreGamesReachTheStoreAndTheAdNetwork()
     {
         Play.StartScreen("packageURL=https://apps.example/app/cooking-game");
+        Assert.Equal("the button for GameStartController.RateBtn is not on screen", Commands.Press("GameStartController.RateBtn"));
+        for (int visit = 2; visit <= 3; visit++)
+        {
+            Engine.LoadScene("GameStartLayer");
+            Engine.Frame();
+            Assert.Equal(visit == 3, Play.Active("Canvas/RatePopup"));
+        }
         Commands.Press("GameStartController.RateBtn");
         Assert.Equal(new[] { "https://apps.example/app/cooking-game" }, Engine.OpenedUrls);
         Assert.Equal("true", PlayerPrefs.GetString(SharedPreferences.rateUs));
