@@ -21,8 +21,8 @@ public class StartTests
         Assert.Empty(Engine.Errors);
     }
 
-    /// <summary>The start run on a fresh temporary prefs file and the shipped settings, with that input; its output lines.</summary>
-    static string[] Session(string input)
+    /// <summary>The start run on a fresh temporary prefs file and the shipped settings, with that input; its output lines and the saved prefs' lines.</summary>
+    static (string[] answers, string[] prefs) Session(string input)
     {
         Play.Fresh();
         string prefs = Path.GetTempFileName();
@@ -32,19 +32,19 @@ public class StartTests
         System.Console.SetOut(output);
         try { Program.Main(new[] { prefs }); }
         finally { System.Console.SetIn(stdin); System.Console.SetOut(stdout); }
-        var answers = output.ToString().Split(System.Environment.NewLine).Append(File.ReadAllText(prefs)).ToArray();
+        string[] saved = File.ReadAllLines(prefs);
         File.Delete(prefs);
-        return answers;
+        return (output.ToString().Split(System.Environment.NewLine), saved);
     }
 
     [Fact]
     public void AMistypedCommandAnswersOneLineAndTheSessionGoesOnAndSavesItsPrefs()
     {
-        var answers = Session("wait two\nwait 1,5\npress X\nwait 3\npress GameStartController.AudioBtnPressed\n");
+        var (answers, prefs) = Session("wait two\nwait 1,5\npress X\nwait 3\npress GameStartController.AudioBtnPressed\n");
         Assert.Equal(3, answers.Count(a => a.StartsWith("cannot run")));
         Assert.Contains(answers, a => a.StartsWith("cannot run \"press X\"") && a.EndsWith("Actual value was -1."));
         Assert.Equal("GameStartLayer", Engine.SceneName);
-        Assert.Contains("IsAudioOff=s:true", answers.Last());
+        Assert.Contains("IsAudioOff=s:true", prefs);
     }
 
     [Fact]
