@@ -111,8 +111,8 @@ public class RestaurantLayerTutorial : MonoBehaviour
     }
     public void NextTip()
     {
-        // Goes straight to the last step, which closes the tutorial.
-        id = 2;
+        // Moves on to the next step; the last one closes the tutorial.
+        id++;
         TutorialByStep(id);
     }
     void NextButtonStyle()

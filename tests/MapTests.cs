@@ -246,6 +246,10 @@ public class MapTests : IDisposable
         Commands.Wait(2f);
         Assert.True(Commands.Lookup("NextTip").GetComponent<Button>().interactable);
         Commands.Press("RestaurantLayerTutorial.NextTip");
+        Assert.Equal("Coins! help you to upgrade Kitchen & unlock new Restaurants", Play.Text("TutImg/TutText"));
+        Assert.NotEqual("completed", PlayerPrefs.GetString(SharedPreferences.ResLayerTutorial));
+        Commands.Wait(2f);
+        Commands.Press("RestaurantLayerTutorial.NextTip");
         Assert.False(Play.Active("Canvas/NextTip"));
         Assert.Equal("completed", PlayerPrefs.GetString(SharedPreferences.ResLayerTutorial));
         Commands.Press("MapController.MenuClicked");
