@@ -565,10 +565,11 @@ public class KitchenUpgradeController : MonoBehaviour
         itemID = itemID - 1;
         Debug.Log("SpecialUpgradesItemPurchased()");
         // The special upgrade is saved as unlocked only with at least 150 XP earned in this
-        // restaurant and at least 3000 coins.
+        // restaurant and at least 3000 coins, and costs those 3000 coins.
         if ((PlayerPrefs.GetInt(SharedPreferences.individualRestaurantsXp[MapController.selectedRestaurant], 0) >= 150) && (PlayerPrefs.GetInt(SharedPreferences.coinsCount, 0) >= 3000))
         {
 						PlayerPrefs.SetInt (SharedPreferences.specialUpgrades [MapController.selectedRestaurant, itemID], 1);
+						PlayerPrefs.SetInt (SharedPreferences.coinsCount, PlayerPrefs.GetInt (SharedPreferences.coinsCount, 0) - 3000);
         }
     }
 

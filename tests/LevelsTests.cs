@@ -145,6 +145,7 @@ public class LevelsTests : IDisposable
         Assert.Equal("GUI/Restaurant-4/Special-Upgrades/1", MapTests.Sprite("SpecialUpgradesPopup/Background/Item2"));
         Commands.Press("KitchenUpgradeController.SpecialUpgradesItemPurchased", "2");
         Assert.Equal(1, Int(SharedPreferences.specialUpgrades[4, 1]));
+        Assert.Equal(0, Int(SharedPreferences.coinsCount));
         Commands.Press("KitchenUpgradeController.SpecialUpgradesBackButton");
         Assert.True(Play.Active("Canvas/UpgradeKitchenPopup"));
         Commands.Press("KitchenUpgradeController.SpecialUpgradesButton");
