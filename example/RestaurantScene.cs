@@ -174,6 +174,8 @@ public static class RestaurantScene
         m.AnimSparkle = Engine.Prefab("AnimSparkle");
         m.AnimSparkleOpposite = Engine.Prefab("AnimSparkleOpposite");
 
+        // The pause button PauseManager finds by its physics raycast, in the top-left corner.
+        Build.Obj("PauseBtn").At(-8.2f, 4.4f, 0, 0.8f, 0.8f);
         var pauseManager = Build.Obj("PauseManager").AddComponent<PauseManager>();
         pauseManager.canvas = canvas;
         var pausePopup = Find(c, "PausePopup");

@@ -121,7 +121,7 @@ public class PauseManager : MonoBehaviour
                                 PauseGame();
                                 break;
                             default:
-                                currentPage = Page.PLAY;
+                                CrossPressed();
                                 break;
                         }
                         break;

@@ -229,7 +229,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void G11_pause_and_resume_with_the_key_then_quit()
+    public void G11_pause_and_resume_with_the_key_and_the_button_then_quit()
     {
         LevelPlay.Start(0, 0);
         Commands.Wait(5f);
@@ -239,6 +239,13 @@ public class LevelTests
         Commands.Key("P");
         Assert.Equal(1f, Time.timeScale);
         Assert.True(!Play.Active("Canvas/PausePopup") && !Play.Active("Canvas/PauseGameUI") && Play.Active("Canvas/InGameUI"));
+        // The pause button tapped again while paused resumes, so the next pause and resume run at full speed.
+        Commands.Tap("PauseBtn");
+        Commands.Tap("PauseBtn");
+        Assert.True(!Play.Active("Canvas/PausePopup") && Play.Active("Canvas/InGameUI"));
+        Commands.Key("P");
+        Commands.Key("P");
+        Assert.Equal(1f, Time.timeScale);
         Commands.Press("PauseManager.PauseGame");
         Commands.Press("PauseManager.HomeButtonPressed");
         Commands.Press("PauseManager.QuitPressed");
