@@ -113,13 +113,14 @@ public class TutorialControllerBake : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Stores the current time scale before stopping time so UnPauseTime can restore it. Calls must
-	/// alternate: a second PauseTime before UnPauseTime stores 0, and UnPauseTime would then leave
-	/// time stopped.
+	/// Stores the current time scale before stopping time so UnPauseTime can restore it. A second
+	/// PauseTime before UnPauseTime keeps the scale stored by the first, so UnPauseTime still
+	/// resumes time.
 	/// </summary>
 	public void PauseTime()
 	{
-		savedTimeScale = Time.timeScale;
+		if (Time.timeScale != 0)
+			savedTimeScale = Time.timeScale;
 		Time.timeScale = 0.0f;
 	}
 
@@ -718,8 +719,7 @@ public class TutorialControllerBake : MonoBehaviour {
 
                         case 26:
                                 dragArrow.gameObject.SetActive (false);
-				// This step highlights the drink but does not unlock it; step 27 enables its
-				// scripts.
+				// This step highlights the drink and unlocks it, as step 27 does.
 				DrinkGlass = GameObject.Find("DrinksHolder/0");
 
 				screenCord = Cam.WorldToViewportPoint (DrinkGlass.transform.position);
@@ -729,6 +729,10 @@ public class TutorialControllerBake : MonoBehaviour {
 
 				if(!bright.gameObject.activeInHierarchy)
 					bright.gameObject.SetActive (true);
+				mono = DrinkGlass.GetComponents<MonoBehaviour> ();
+				for (int i = 0; i < mono.Length; i++) {
+					mono [i].enabled = true;
+				}
 
 				arrowPosition = new Vector3 (DrinkGlass.transform.position.x - 0.5f, DrinkGlass.transform.position.y + 2, tutorialArrow.transform.position.z);
 

@@ -149,9 +149,10 @@ public class TutorialControllerCook : MonoBehaviour
 
     public void PauseTime()
     {
-        // The current scale is saved so UnPauseTime can restore it; calling PauseTime twice in a
-        // row saves 0 and the later restore keeps the game frozen.
-        savedTimeScale = Time.timeScale;
+        // The current scale is saved so UnPauseTime can restore it; a second call while paused
+        // keeps the scale saved by the first, so the later restore still resumes the game.
+        if (Time.timeScale != 0)
+            savedTimeScale = Time.timeScale;
         Time.timeScale = 0;
     }
 
@@ -742,8 +743,8 @@ public class TutorialControllerCook : MonoBehaviour
                 PauseTime();
                 TutName = "patience";
                 break;
-            // Unlike step 19, this step does not re-enable the glass's components, so the glass
-            // cannot be touched while the message asks the player to tap it.
+            // Like step 19, this step re-enables the glass's components, so the glass can be
+            // touched while the message asks the player to tap it.
             case 18:
                 dragArrow.gameObject.SetActive(false);
                 DrinkGlass = GameObject.Find("DrinksHolder/0");
@@ -755,6 +756,12 @@ public class TutorialControllerCook : MonoBehaviour
                 if (!bright.gameObject.activeInHierarchy)
                 {
                     bright.gameObject.SetActive(true);
+                }
+
+                comps = DrinkGlass.GetComponents<MonoBehaviour>();
+                for (int j = 0; j < comps.Length; j++)
+                {
+                    comps[j].enabled = true;
                 }
 
                 desiredTutorialArrowPos = new Vector3(DrinkGlass.transform.position.x - 0.5f, DrinkGlass.transform.position.y + 2f, tutorialArrow.transform.position.z);
