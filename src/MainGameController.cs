@@ -1422,8 +1422,8 @@ public class MainGameController : MonoBehaviour
     public void checkWhichAchievementAvailable()
     {
         Debug.Log("***CheckIfAchievementAvailable***");
-        // The count starts at 1, so with no achievement ready the stored value is 1.
-        int count = 1;
+        // The count starts at 0, so with no achievement ready the stored value is 0.
+        int count = 0;
         if (PlayerPrefs.GetString(SharedPreferences.A_10Customer, string.Empty) == "canGet")
         {
             count++;

@@ -78,7 +78,7 @@ public class ProductMover : MonoBehaviour {
             // Incremented after placing, so the offset above uses the count of earlier dishes.
             MainGameController.deliveryQueueItems++;
             MainGameController.deliveryQueueItemsContent.Add(factoryID);
-            print("Delivery Queue Items: " + MainGameController.deliveryQueueItemsContent);
+            print("Delivery Queue Items: " + string.Join(", ", MainGameController.deliveryQueueItemsContent));
             serverPlate.GetComponent<Renderer>().material.color = new Color(1f, 1f, 1f);
             // Dragging stops for good once the dish is on the plate.
             this.GetComponent<ProductMover>().enabled = (false);
