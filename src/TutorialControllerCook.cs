@@ -152,7 +152,9 @@ public class TutorialControllerCook : MonoBehaviour
         // The current scale is saved so UnPauseTime can restore it; a second call while paused
         // keeps the scale saved by the first, so the later restore still resumes the game.
         if (Time.timeScale != 0)
+        {
             savedTimeScale = Time.timeScale;
+        }
         Time.timeScale = 0;
     }
 
