@@ -1,4 +1,4 @@
-// The lessons (T1-T5, the kitchen-upgrade lesson of G10) played through the restaurant scenes and
+// The lessons (the level lessons and the kitchen-upgrade lesson) played through the restaurant scenes and
 // their kitchen, and the lessons' rules.
 using UnityEngine;
 using UnityEngine.StandIn;
@@ -13,7 +13,7 @@ public class LessonTests
     [Theory]
     [InlineData(0, "Click on the bun to place inside the plate", "Click on the bread to place inside the plate", "Click the Glass to Fill it!")]
     [InlineData(1, "Click the dough to place inside the pan", "Click the batter to place inside the cup", "Click the Cup to Fill it!")]
-    public void T1_T2_the_first_level_walks_through_a_main_dish_an_appetizer_and_a_drink_then_the_first_customer_comes(int r, string main, string appetizer, string drink)
+    public void The_first_level_walks_through_a_main_dish_an_appetizer_and_a_drink_then_the_first_customer_comes(int r, string main, string appetizer, string drink)
     {
         LevelPlay.Start(r, 0, () => PlayerPrefs.SetInt(SharedPreferences.tutorialCompleted[r, 0], 0));
         Commands.Wait(5f);
@@ -38,7 +38,7 @@ public class LessonTests
     }
 
     [Fact]
-    public void T3_the_first_empty_tray_shows_the_restock_lesson_and_its_refill_button_ends_it()
+    public void The_first_empty_tray_shows_the_restock_lesson_and_its_refill_button_ends_it()
     {
         // Appetizers run out first: the lesson used to look only at the main dish's trays and throw.
         LevelPlay.Start(0, 1, () => PlayerPrefs.DeleteKey(SharedPreferences.FirstTimeRefill));
@@ -62,7 +62,7 @@ public class LessonTests
     [Theory]
     [InlineData(0, 2, 1, "Congratz! You just unlocked Cheese Toppings for Burger.")]
     [InlineData(3, 7, 4, "Congratz! You just Unlocked Tomato ketchup for Pasta.")]
-    public void T4_a_new_dressing_is_announced_with_time_and_customers_held_until_OK(int r, int level, int column, string text)
+    public void A_new_dressing_is_announced_with_time_and_customers_held_until_OK(int r, int level, int column, string text)
     {
         LevelPlay.Start(r, level, () => PlayerPrefs.SetInt(SharedPreferences.tutorialCompleted[r, column], 0));
         Commands.Wait(6f);
@@ -82,14 +82,14 @@ public class LessonTests
     [Theory]
     [InlineData(0, 5, 7, "This customer will not wait more to cook the Food. Tap Here to Freeze Patience.", "isPatienceFreezeTutorialCompleted")]
     [InlineData(1, 8, 3, "You don't have more Time to serve All Customers. Tap Here to Freeze Game Timer.", "isTimeFreezeTutorialCompleted")]
-    public void T5_the_freeze_lessons_show_when_few_customers_are_left_and_close_on_OK(int r, int level, int left, string text, string doneKey)
+    public void The_freeze_lessons_show_when_few_customers_are_left_and_close_on_OK(int r, int level, int left, string text, string doneKey)
     {
         LevelPlay.Start(r, level, () => { PlayerPrefs.DeleteKey("FreezePatienceCompleted"); PlayerPrefs.SetInt(SharedPreferences.diamondsCount, 10); });
         FreezeLessonShowsAndClosesOnOK(r, left, text, doneKey);
     }
 
     [Fact]
-    public void T5_in_a_Bake_restaurant_the_freeze_timer_lesson_still_comes_after_the_patience_lesson()
+    public void In_a_Bake_restaurant_the_freeze_timer_lesson_still_comes_after_the_patience_lesson()
     {
         LevelPlay.Start(3, 5, () => { PlayerPrefs.DeleteKey("FreezePatienceCompleted"); PlayerPrefs.SetInt(SharedPreferences.diamondsCount, 10); });
         FreezeLessonShowsAndClosesOnOK(3, 7, "This customer will not wait more to cook the Food. Tap Here to Freeze Patience.", "isPatienceFreezeTutorialCompleted");
@@ -116,7 +116,7 @@ public class LessonTests
     }
 
     [Fact]
-    public void T2_the_baked_dish_dropped_off_the_plate_goes_back_to_its_place_and_the_lesson_waits_for_its_delivery()
+    public void The_baked_dish_dropped_off_the_plate_goes_back_to_its_place_and_the_lesson_waits_for_its_delivery()
     {
         LevelPlay.Start(3, 0, () => PlayerPrefs.SetInt(SharedPreferences.tutorialCompleted[3, 0], 0));
         Commands.Wait(5f);
@@ -138,7 +138,7 @@ public class LessonTests
     }
 
     [Fact]
-    public void G10_the_kitchen_upgrade_lesson_leads_to_a_first_upgrade_then_lets_the_screen_close()
+    public void The_kitchen_upgrade_lesson_leads_to_a_first_upgrade_then_lets_the_screen_close()
     {
         LevelPlay.Start(0, 3, () => PlayerPrefs.DeleteKey(SharedPreferences.KitchUpgradeTut[0]));
         Assert.True(LevelPlay.Until(() => Play.Active("Canvas/AddTime-Popup"), 200f));

@@ -1,4 +1,4 @@
-// A level played from the start (issue 4): one test a job G1-G12, then the rules and the mended slips.
+// A level played from the start: one test for each part of a level, then the rules and the mended slips.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.StandIn;
@@ -12,7 +12,7 @@ public class LevelTests
     static string Order(CustomerController c) => c.GetComponentInChildren<Text>().text;
 
     [Fact]
-    public void G1_intro_popup_then_kitchen_by_upgrades_and_dressings_by_level()
+    public void Intro_popup_then_kitchen_by_upgrades_and_dressings_by_level()
     {
         LevelPlay.Start(0, 5, () => PlayerPrefs.SetInt(SharedPreferences.mainIngredientsMaxCounts[0, 2], 2));
         Assert.Equal("110", Play.Text("Canvas/StartLevel-Popup/Background/LevelInfo-Label"));
@@ -27,7 +27,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void G2_customers_come_one_by_one_with_their_orders()
+    public void Customers_come_one_by_one_with_their_orders()
     {
         LevelPlay.Start(0, 2);
         Assert.True(LevelPlay.Until(() => LevelPlay.Customers().Length == 1, 6));
@@ -41,7 +41,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void G3_a_cooked_main_dish_is_served_and_paid_with_tip()
+    public void A_cooked_main_dish_is_served_and_paid_with_tip()
     {
         LevelPlay.Start(0, 0);
         Assert.True(LevelPlay.Until(() => LevelPlay.Customers().Length == 1, 6));
@@ -58,7 +58,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void G3_a_baked_appetizer_is_served_in_a_bakery()
+    public void A_baked_appetizer_is_served_in_a_bakery()
     {
         LevelPlay.Start(1, 1);
         Assert.True(LevelPlay.Until(() => LevelPlay.Customers().Any(c => c.customerID == 1), 12));
@@ -69,7 +69,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void G4_a_customer_left_waiting_leaves_unpaid()
+    public void A_customer_left_waiting_leaves_unpaid()
     {
         LevelPlay.Start(0, 0);
         Assert.True(LevelPlay.Until(() => LevelPlay.Customers().Length == 1, 6));
@@ -82,7 +82,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void G5_coins_show_at_the_seat_then_vanish_and_free_it()
+    public void Coins_show_at_the_seat_then_vanish_and_free_it()
     {
         LevelPlay.Start(0, 0);
         Assert.True(LevelPlay.Until(() => LevelPlay.Customers().Length == 1, 6));
@@ -96,7 +96,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void G6_an_empty_tray_is_refilled_once_after_the_bar_and_gems_make_it_fast()
+    public void An_empty_tray_is_refilled_once_after_the_bar_and_gems_make_it_fast()
     {
         LevelPlay.Start(0, 0, () => PlayerPrefs.SetInt(SharedPreferences.diamondsCount, 3));
         Commands.Wait(4.2f);
@@ -115,7 +115,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void G7_the_clock_rings_at_the_end_and_2_gems_buy_30_seconds()
+    public void The_clock_rings_at_the_end_and_2_gems_buy_30_seconds()
     {
         LevelPlay.Start(0, 0, () => { PlayerPrefs.SetFloat(SharedPreferences.TargetTime[0], 12f); PlayerPrefs.SetInt(SharedPreferences.diamondsCount, 2); });
         Commands.Wait(6f);
@@ -131,7 +131,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void G7_short_of_gems_the_store_opens_over_the_clock_popup_and_its_close_is_clicked()
+    public void Short_of_gems_the_store_opens_over_the_clock_popup_and_its_close_is_clicked()
     {
         LevelPlay.Start(0, 0, () => PlayerPrefs.SetFloat(SharedPreferences.TargetTime[0], 12f));
         Assert.True(LevelPlay.Until(() => Play.Active("Canvas/AddTime-Popup"), 20));
@@ -143,7 +143,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void G7_from_level_8_the_clock_can_be_frozen_with_gems()
+    public void From_level_8_the_clock_can_be_frozen_with_gems()
     {
         LevelPlay.Start(0, 8, () => PlayerPrefs.SetInt(SharedPreferences.diamondsCount, 2));
         Assert.True(GameObject.Find("Canvas/InGameUI/StopTimer-Button").GetComponent<Button>().interactable);
@@ -157,7 +157,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void G8_a_burnt_part_goes_to_the_bin_and_a_dressing_onto_a_dish()
+    public void A_burnt_part_goes_to_the_bin_and_a_dressing_onto_a_dish()
     {
         LevelPlay.Start(0, 2);
         Commands.Wait(4.2f);
@@ -176,7 +176,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void G9_a_win_at_the_time_limit_is_counted_once()
+    public void A_win_at_the_time_limit_is_counted_once()
     {
         LevelPlay.Start(0, 0, () =>
         {
@@ -199,7 +199,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void G9_a_loss_spends_one_life()
+    public void A_loss_spends_one_life()
     {
         LevelPlay.Start(0, 0, () => PlayerPrefs.SetFloat(SharedPreferences.TargetTime[0], 8f));
         int lives = InitScript.Instance.GetLife();
@@ -210,7 +210,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void G10_after_the_level_upgrade_kitchen_and_back_to_levels()
+    public void After_the_level_upgrade_kitchen_and_back_to_levels()
     {
         LevelPlay.Start(0, 0, () => { PlayerPrefs.SetFloat(SharedPreferences.TargetTime[0], 8f); PlayerPrefs.SetInt(SharedPreferences.coinsCount, 1000); });
         LevelPlay.GiveUp();
@@ -229,7 +229,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void G11_pause_and_resume_with_the_key_and_the_button_then_quit()
+    public void Pause_and_resume_with_the_key_and_the_button_then_quit()
     {
         LevelPlay.Start(0, 0);
         Commands.Wait(5f);
@@ -253,7 +253,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void G12_achievements_counter_and_window()
+    public void Achievements_counter_and_window()
     {
         LevelPlay.Start(0, 0, () => PlayerPrefs.SetInt(SharedPreferences.totalAchievementsGot, 4));
         Assert.Equal("4 / 22", Play.Text("Canvas/InGameUI/AchievementBackground/Achievement-Label"));
@@ -326,7 +326,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void S2_the_stop_timer_lesson_shows_at_level_8_with_3_customers_left()
+    public void The_stop_timer_lesson_shows_at_level_8_with_3_customers_left()
     {
         LevelPlay.Start(0, 8);
         PlayerPrefs.SetInt(SharedPreferences.NoOfRemainingCustomers, 3);
@@ -336,7 +336,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void S5_the_intro_shows_the_time_bought_with_30_seconds()
+    public void The_intro_shows_the_time_bought_with_30_seconds()
     {
         LevelPlay.Start(0, 0, () => PlayerPrefs.SetString(SharedPreferences.isTime30Purchased, "true"));
         Assert.Equal("153", Play.Text("Canvas/StartLevel-Popup/Background/Timer-Label"));

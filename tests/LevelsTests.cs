@@ -1,4 +1,4 @@
-// The levels screen and kitchen upgrades (jobs L1-L3), reached from the map by tapping restaurant 4.
+// The levels screen and kitchen upgrades, reached from the map by tapping restaurant 4.
 using System;
 using UnityEngine;
 using UnityEngine.StandIn;
@@ -29,7 +29,7 @@ public class LevelsTests : IDisposable
     static string Cost => Play.Text("CoinsCost") + " " + Play.Text("DiamondsCost");
 
     [Fact]
-    public void L1_TheGridShowsHeadingOpenAndLockedLevelsAndStars()
+    public void TheGridShowsHeadingOpenAndLockedLevelsAndStars()
     {
         Levels(() => Stars(3, 1, 0));
         Assert.Equal("Headings/4", MapTests.Sprite("SelectLevel-Popup/Heading"));
@@ -44,7 +44,7 @@ public class LevelsTests : IDisposable
     }
 
     [Fact]
-    public void L2_AnOpenLevelStartsTheRestaurantWithItsTimeAndTarget()
+    public void AnOpenLevelStartsTheRestaurantWithItsTimeAndTarget()
     {
         Levels(() => Stars(2, 0));
         Commands.Press("LevelsController.SelectedLevel", "1");
@@ -58,7 +58,7 @@ public class LevelsTests : IDisposable
     }
 
     [Fact]
-    public void L2_NextPlaysTheHighestOpenLevelAndBackReturnsToTheMap()
+    public void NextPlaysTheHighestOpenLevelAndBackReturnsToTheMap()
     {
         Levels(() => Stars(3, 2, 0));
         Commands.Press("LevelsController.BackClicked");
@@ -71,7 +71,7 @@ public class LevelsTests : IDisposable
     }
 
     [Fact]
-    public void L2_ALockedLevelDoesNothingAndNoLivesShowTheNoLifePopup()
+    public void ALockedLevelDoesNothingAndNoLivesShowTheNoLifePopup()
     {
         Levels(() => Stars(0));
         Commands.Press("LevelsController.SelectedLevel", "5");
@@ -85,7 +85,7 @@ public class LevelsTests : IDisposable
     }
 
     [Fact]
-    public void L3_UpgradingSpendsCoinsAndRaisesTheRowAndShortCoinsGoToTheStore()
+    public void UpgradingSpendsCoinsAndRaisesTheRowAndShortCoinsGoToTheStore()
     {
         Levels(() => PlayerPrefs.SetInt(SharedPreferences.coinsCount, 1500));
         Commands.Press("LevelsController.KitchenUpgradesClicked");
@@ -112,7 +112,7 @@ public class LevelsTests : IDisposable
     }
 
     [Fact]
-    public void L3_TheLastStepTakesGemsToo()
+    public void TheLastStepTakesGemsToo()
     {
         Levels(() =>
         {
@@ -131,7 +131,7 @@ public class LevelsTests : IDisposable
     }
 
     [Fact]
-    public void L3_SpecialUpgradesOpenBuyWithThisRestaurantsXpAndClose()
+    public void SpecialUpgradesOpenBuyWithThisRestaurantsXpAndClose()
     {
         Levels(() =>
         {

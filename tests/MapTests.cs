@@ -1,4 +1,4 @@
-// The world map (jobs M1-M8), played from the start screen as a player gets there.
+// The world map, played from the start screen as a player gets there.
 using System;
 using System.Linq;
 using UnityEngine;
@@ -29,7 +29,7 @@ public class MapTests : IDisposable
     static int Int(string key) => PlayerPrefs.GetInt(key);
 
     [Fact]
-    public void M1_FirstVisitSetsUpSavedDataAndTheHud()
+    public void FirstVisitSetsUpSavedDataAndTheHud()
     {
         Map(() => { PlayerPrefs.SetInt(SharedPreferences.coinsCount, 1200); PlayerPrefs.SetInt(SharedPreferences.diamondsCount, 7); PlayerPrefs.SetInt(SharedPreferences.xpCount, 30); });
         Assert.Equal("yes", PlayerPrefs.GetString(SharedPreferences.isRestaurant4Unlocked));
@@ -42,7 +42,7 @@ public class MapTests : IDisposable
     }
 
     [Fact]
-    public void M1_WithoutTheRemoteConfigNothingIsOpenAndRestaurant3UnlocksForNothing()
+    public void WithoutTheRemoteConfigNothingIsOpenAndRestaurant3UnlocksForNothing()
     {
         Map(settings: "canRate=");
         Assert.Equal("", PlayerPrefs.GetString(SharedPreferences.isRestaurant4Unlocked));
@@ -54,7 +54,7 @@ public class MapTests : IDisposable
     }
 
     [Fact]
-    public void M2_TappingAnOpenRestaurantOpensItsLevels()
+    public void TappingAnOpenRestaurantOpensItsLevels()
     {
         Map(() => PlayerPrefs.SetInt(SharedPreferences.selectedRestaurant, 2));
         Commands.Tap("Restaurant4");
@@ -65,7 +65,7 @@ public class MapTests : IDisposable
     }
 
     [Fact]
-    public void M2_WithNoLivesTheTapShowsTheNoLifePopup()
+    public void WithNoLivesTheTapShowsTheNoLifePopup()
     {
         Map(() => PlayerPrefs.SetInt(SharedPreferences.lifeCount, 0));
         Commands.Tap("Restaurant4");
@@ -76,7 +76,7 @@ public class MapTests : IDisposable
     }
 
     [Fact]
-    public void M3_LockedRestaurantUnlocksWithCoinsAndGems()
+    public void LockedRestaurantUnlocksWithCoinsAndGems()
     {
         Map(() => { PlayerPrefs.SetInt(SharedPreferences.coinsCount, 12000); PlayerPrefs.SetInt(SharedPreferences.diamondsCount, 350); });
         Commands.Tap("Restaurant0");
@@ -90,7 +90,7 @@ public class MapTests : IDisposable
     }
 
     [Fact]
-    public void M3_TooFewCoinsSendTheUnlockToTheStoreAndTheCrossCloses()
+    public void TooFewCoinsSendTheUnlockToTheStoreAndTheCrossCloses()
     {
         Map(() => PlayerPrefs.SetInt(SharedPreferences.coinsCount, 9999));
         Commands.Tap("Restaurant0");
@@ -105,7 +105,7 @@ public class MapTests : IDisposable
     }
 
     [Fact]
-    public void M3_AnAlreadyUnlockedRestaurantEntersWithItsOwnNumber()
+    public void AnAlreadyUnlockedRestaurantEntersWithItsOwnNumber()
     {
         Map(() => PlayerPrefs.SetInt(SharedPreferences.selectedRestaurant, 4));
         Commands.Tap("Restaurant0");
@@ -119,7 +119,7 @@ public class MapTests : IDisposable
     }
 
     [Fact]
-    public void M4_DailyRewardShowsTheDayAndItsOkPaysOnce()
+    public void DailyRewardShowsTheDayAndItsOkPaysOnce()
     {
         Map(settings: "canDailyRewardShow=YES");
         Assert.True(Play.Active("Canvas/DailyReward"));
@@ -132,7 +132,7 @@ public class MapTests : IDisposable
     }
 
     [Fact]
-    public void M4_TheNextDayPaysMoreAndWithoutTheFlagNothingShows()
+    public void TheNextDayPaysMoreAndWithoutTheFlagNothingShows()
     {
         Map(() =>
         {
@@ -149,7 +149,7 @@ public class MapTests : IDisposable
     }
 
     [Fact]
-    public void M5_RewardedAdsPayCoinsAndGemsAndStartupAdsShow()
+    public void RewardedAdsPayCoinsAndGemsAndStartupAdsShow()
     {
         Map();
         Assert.Contains("video", Advertisement.standInShown);
@@ -160,7 +160,7 @@ public class MapTests : IDisposable
     }
 
     [Fact]
-    public void M5_NoStartupAdOnceAdsAreRemovedAndASkippedAdPaysNothing()
+    public void NoStartupAdOnceAdsAreRemovedAndASkippedAdPaysNothing()
     {
         Map(() => PlayerPrefs.SetString(SharedPreferences.removeAds, "true"));
         Assert.Empty(Advertisement.standInShown);
@@ -171,7 +171,7 @@ public class MapTests : IDisposable
     }
 
     [Fact]
-    public void M6_SettingsStoresAchievementsAndMenu()
+    public void SettingsStoresAchievementsAndMenu()
     {
         Map();
         Commands.Press("MapController.SettingsClicked");
@@ -200,7 +200,7 @@ public class MapTests : IDisposable
     }
 
     [Fact]
-    public void M6_TheSettingsCrossClosesThePopup()
+    public void TheSettingsCrossClosesThePopup()
     {
         Map();
         Commands.Press("MapController.SettingsClicked");
@@ -209,7 +209,7 @@ public class MapTests : IDisposable
     }
 
     [Fact]
-    public void M7_OfferRemoveAdsAllWorldsAndLifeShopStayUnpaidAndClose()
+    public void OfferRemoveAdsAllWorldsAndLifeShopStayUnpaidAndClose()
     {
         Map();
         Commands.Press("MapController.ShowSpecialOffer");
@@ -236,7 +236,7 @@ public class MapTests : IDisposable
     }
 
     [Fact]
-    public void M8_TheMapLessonRunsOnceForANewPlayer()
+    public void TheMapLessonRunsOnceForANewPlayer()
     {
         Map(lessonDone: false);
         Assert.True(Play.Active("Canvas/NextTip"));

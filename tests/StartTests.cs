@@ -1,4 +1,4 @@
-// Boot, start screen, sound and screen: jobs B1-B5, X1, X2.
+// Boot, start screen, sound and screen.
 using System.IO;
 using System.Linq;
 using ChartboostSDK;

@@ -1,4 +1,4 @@
-// Store, purchases, ads, achievements and popups (jobs S1-S4, A1, P1, P2), played from the start screen.
+// Store, purchases, ads, achievements and popups, played from the start screen.
 using System;
 using System.Linq;
 using UnityEngine;
@@ -45,7 +45,7 @@ public class StoreTests : IDisposable
     }
 
     [Fact]
-    public void S1_BillingStartsOnceWithTheTwentyProductsAndSurvivesLoads()
+    public void BillingStartsOnceWithTheTwentyProductsAndSurvivesLoads()
     {
         Play.StartScreen();
         Commands.Press("GameStartController.PlayGameButton");
@@ -62,7 +62,7 @@ public class StoreTests : IDisposable
     }
 
     [Fact]
-    public void S2_EveryBuyButtonIsDeclinedAndGrantsNothing()
+    public void EveryBuyButtonIsDeclinedAndGrantsNothing()
     {
         MapTests.Map();
         var changes = Changes(() => { for (int n = 2; n <= 5; n++) Commands.Press("MapController.BuyRestaurant", n.ToString()); });
@@ -75,7 +75,7 @@ public class StoreTests : IDisposable
     }
 
     [Fact]
-    public void S3_RestoreSaysThereIsNothingToRestore()
+    public void RestoreSaysThereIsNothingToRestore()
     {
         InLevelStore();
         Commands.Press("StoreController.CallRestore");
@@ -84,7 +84,7 @@ public class StoreTests : IDisposable
     }
 
     [Fact]
-    public void S4_RewardedAdsInTheStoresPayAndNoAdShowsThePopup()
+    public void RewardedAdsInTheStoresPayAndNoAdShowsThePopup()
     {
         Play.StartScreen();
         Commands.Press("GameStartController.StoreButton");
@@ -103,7 +103,7 @@ public class StoreTests : IDisposable
     }
 
     [Fact]
-    public void A1_AchievementsFollowTotalsPayOnceAndClose()
+    public void AchievementsFollowTotalsPayOnceAndClose()
     {
         MapTests.Map(() => { PlayerPrefs.SetInt(SharedPreferences.totalCustomersServed, 12); PlayerPrefs.SetInt(SharedPreferences.totalTipEarned, 120); });
         Commands.Press("MapController.ShowAchievementsWindow");
@@ -131,7 +131,7 @@ public class StoreTests : IDisposable
     }
 
     [Fact]
-    public void P1_RateForRewardComesAtTheGameOversTheCountersSayAndPaysOnRate()
+    public void RateForRewardComesAtTheGameOversTheCountersSayAndPaysOnRate()
     {
         // One start-screen visit: a popup at every game over; after its No, at every third (alertcounterafterno).
         LevelPlay.Start(0, 0, () => PlayerPrefs.SetFloat(SharedPreferences.TargetTime[0], 8f), "canRate=YES");
@@ -155,7 +155,7 @@ public class StoreTests : IDisposable
     }
 
     [Fact]
-    public void P2_RemoveAdsAndSpecialOfferPopupsStartTheirPurchaseAndClose()
+    public void RemoveAdsAndSpecialOfferPopupsStartTheirPurchaseAndClose()
     {
         Play.StartScreen();
         Assert.Equal("ok", Commands.Run("click GameStartUI/RemoveAdsBtn"));
