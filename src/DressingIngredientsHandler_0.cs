@@ -59,20 +59,20 @@ public class DressingIngredientsHandler_0 : MonoBehaviour {
         Vector3 ingredientPosition = this.transform.position;
         // factoryID starts at 1, so ID 1 uses element 0; 0 or a value above the array length
         // throws.
-        GameObject temp = Instantiate(ingredientsArray[factoryID-1], ingredientPosition ,Quaternion.Euler(90f, 180f, 0f)) as GameObject;
-        temp.transform.parent = this.transform;
-        temp.name = factoryID.ToString();
+        GameObject dressing = Instantiate(ingredientsArray[factoryID-1], ingredientPosition ,Quaternion.Euler(90f, 180f, 0f)) as GameObject;
+        dressing.transform.parent = this.transform;
+        dressing.name = factoryID.ToString();
         // The new dressing is the last child, so when more than one exists the oldest is destroyed
         // and only the latest stays.
-        if (temp.transform.parent.childCount > 1)
+        if (dressing.transform.parent.childCount > 1)
         {
-            Destroy(temp.transform.parent.GetChild(0).gameObject);
+            Destroy(dressing.transform.parent.GetChild(0).gameObject);
         }
-        temp.GetComponent<DressingMover_0>().enabled = (true);
+        dressing.GetComponent<DressingMover_0>().enabled = (true);
         if (factoryID==3)
         {
             // Scale used only for factoryID 3.
-            temp.transform.localScale = new Vector3(0.2f,0.01f,0.125f);
+            dressing.transform.localScale = new Vector3(0.2f,0.01f,0.125f);
         }
         else { }
         

@@ -22,7 +22,7 @@ public class GameStartController : MonoBehaviour
     public GameObject CustomPopup;
     public GameObject RatePopup;
     int counter;
-    int ratecounter;
+    int rateInterval;
     void Awake()
     {
         // The flag defaults to "true", so the install event is logged once per fresh install or
@@ -78,10 +78,10 @@ public class GameStartController : MonoBehaviour
     public void ShowRate()
     {
         counter = PlayerPrefs.GetInt(SharedPreferences.rateCounter);
-        ratecounter = 2;
+        rateInterval = 2;
         if (PlayerPrefs.GetString(SharedPreferences.rateUs) != "true")
         {
-            if ((counter % ratecounter == 0) && (counter != 0))
+            if ((counter % rateInterval == 0) && (counter != 0))
             {
                 RatePopup.SetActive(true);
             }

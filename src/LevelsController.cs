@@ -246,11 +246,11 @@ public class LevelsController : MonoBehaviour {
 	public void NextClicked() {
 		playButtonSound ();
 		Debug.Log ("Next Clicked");
-		int levelCount = 0;
+		int stars = 0;
 		// Picks the highest unlocked level. A missing key reads as 0 and counts as unlocked.
 		for (int i = 0; i < GameData.totalLevels; i++) {
-			levelCount = PlayerPrefs.GetInt (SharedPreferences.restaurantAndLevels[selectedRestaurant, i]);
-			if (levelCount >= 0) {
+			stars = PlayerPrefs.GetInt (SharedPreferences.restaurantAndLevels[selectedRestaurant, i]);
+			if (stars >= 0) {
 				levelID = i;
 			}
 		}

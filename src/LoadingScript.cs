@@ -9,14 +9,14 @@ public class LoadingScript : MonoBehaviour
     public Image loadingBar;
     public Text percent;
     private bool called;
-    private AsyncOperation oo;
+    private AsyncOperation sceneLoad;
 
     void Start()
     {
         called = false;
         loadingBar.fillAmount = 0;
-        oo = SceneManager.LoadSceneAsync(1);
-        oo.allowSceneActivation = false;
+        sceneLoad = SceneManager.LoadSceneAsync(1);
+        sceneLoad.allowSceneActivation = false;
     }
 
 
@@ -26,11 +26,11 @@ public class LoadingScript : MonoBehaviour
         {
             loadingBar.fillAmount += 1.0f / loadingTime * Time.deltaTime;
         }
-        if (loadingBar.fillAmount >= 1.0f && oo.progress >= 0.9f)
+        if (loadingBar.fillAmount >= 1.0f && sceneLoad.progress >= 0.9f)
         {
-            oo.allowSceneActivation = true;
+            sceneLoad.allowSceneActivation = true;
         }
-        if (oo.isDone)
+        if (sceneLoad.isDone)
         {
             Debug.LogError("Done Async operations");
         }

@@ -18,7 +18,7 @@ public class MainGameController : MonoBehaviour
     Text achievementsText;
     Text achievTextonPopup;
     Text achievementsBubbleText;
-    string str;
+    string achievementsMessage;
     // NEW FOR ACHIEVEMENTS END
 
     GameObject startLevelPopup;
@@ -609,12 +609,12 @@ public class MainGameController : MonoBehaviour
         // clears it, so the reward is granted once.
         StartCoroutine(RewardGemsAfterAd());
 
-        str = "You have done your " + PlayerPrefs.GetInt(SharedPreferences.CollectableAchievements) + " Achievements. Go and share with your Firneds.";
+        achievementsMessage = "You have done your " + PlayerPrefs.GetInt(SharedPreferences.CollectableAchievements) + " Achievements. Go and share with your Firneds.";
 
         // Both values are read from PlayerPrefs every frame, so achievements unlocked by other
         // scripts appear immediately.
         achievementsText.text = PlayerPrefs.GetInt(SharedPreferences.totalAchievementsGot, 0).ToString() + " / 22";
-        achievTextonPopup.text = str.ToString();
+        achievTextonPopup.text = achievementsMessage;
         if (PlayerPrefs.GetInt(SharedPreferences.AchievementsGotNow) > 0)
         {
             achievementsBubbleText.text = PlayerPrefs.GetInt(SharedPreferences.AchievementsGotNow).ToString();
@@ -824,19 +824,19 @@ public class MainGameController : MonoBehaviour
 
             // lastCustomer persists across levels, so customer prefabs keep rotating between
             // sessions. With 5 prefabs, a stored 5 wraps to index 0 and stores 1.
-            int currentCustomerId = PlayerPrefs.GetInt("lastCustomer", 0);
-            if (currentCustomerId < customers.Length)
+            int customerPrefabIndex = PlayerPrefs.GetInt("lastCustomer", 0);
+            if (customerPrefabIndex < customers.Length)
             {
-                customer = customers[currentCustomerId];
-                currentCustomerId++;
-                PlayerPrefs.SetInt("lastCustomer", currentCustomerId);
+                customer = customers[customerPrefabIndex];
+                customerPrefabIndex++;
+                PlayerPrefs.SetInt("lastCustomer", customerPrefabIndex);
             }
-            else if (currentCustomerId == customers.Length)
+            else if (customerPrefabIndex == customers.Length)
             {
-                currentCustomerId = 0;
-                customer = customers[currentCustomerId];
-                currentCustomerId++;
-                PlayerPrefs.SetInt("lastCustomer", currentCustomerId);
+                customerPrefabIndex = 0;
+                customer = customers[customerPrefabIndex];
+                customerPrefabIndex++;
+                PlayerPrefs.SetInt("lastCustomer", customerPrefabIndex);
             }
 
             Vector3 customerDestination = seatPositions[_seatIndex];
@@ -1296,8 +1296,8 @@ public class MainGameController : MonoBehaviour
 
                     Canvas canvas = GameObject.Find("Canvas").GetComponent<Canvas>();
                     GameObject popUp = Resources.Load<GameObject>("SBR_PopUp");
-                    GameObject s = Instantiate(popUp);
-                    s.transform.SetParent(canvas.gameObject.transform, false);
+                    GameObject rateUsPopup = Instantiate(popUp);
+                    rateUsPopup.transform.SetParent(canvas.gameObject.transform, false);
                 }
                 else
                 {

@@ -538,9 +538,9 @@ public class MapController : MonoBehaviour {
 		{
 			PlayerPrefs.SetString(SharedPreferences.CurrentScene, "RestaurantsLayer");
 			Canvas canvas = GameObject.Find("Canvas").GetComponent<Canvas>();
-			GameObject normalCoinStorePopup = Resources.Load<GameObject>("NoLifePopup");
-			GameObject spawnedCoinStorePopup = GameObject.Instantiate(normalCoinStorePopup) as GameObject;
-			spawnedCoinStorePopup.transform.SetParent(canvas.gameObject.transform, false);
+			GameObject normalNoLifePopup = Resources.Load<GameObject>("NoLifePopup");
+			GameObject spawnedNoLifePopup = GameObject.Instantiate(normalNoLifePopup) as GameObject;
+			spawnedNoLifePopup.transform.SetParent(canvas.gameObject.transform, false);
 		}
 	}
 
@@ -878,10 +878,10 @@ public class MapController : MonoBehaviour {
 		playButtonSound();
 		Debug.Log("Settings Clicked");
 		Canvas canvas = GameObject.Find("Canvas").GetComponent<Canvas>();
-		GameObject normalCoinStorePopup = Resources.Load<GameObject>("SettingsPopup");
-		GameObject spawnedCoinStorePopup = GameObject.Instantiate(normalCoinStorePopup) as GameObject;
-		spawnedCoinStorePopup.transform.SetParent(canvas.gameObject.transform, false);
-		settingsPopup = spawnedCoinStorePopup;
+		GameObject normalSettingsPopup = Resources.Load<GameObject>("SettingsPopup");
+		GameObject spawnedSettingsPopup = GameObject.Instantiate(normalSettingsPopup) as GameObject;
+		spawnedSettingsPopup.transform.SetParent(canvas.gameObject.transform, false);
+		settingsPopup = spawnedSettingsPopup;
 	}
 
 	public void SettingsPopupCrossClicked()
@@ -928,9 +928,9 @@ public class MapController : MonoBehaviour {
 		playButtonSound();
 		Debug.Log("AddGems Clicked");
 		Canvas canvas = GameObject.Find("Canvas").GetComponent<Canvas>();
-		GameObject normalCoinStorePopup = Resources.Load<GameObject>("AddDiamondsPopup");
-		GameObject spawnedCoinStorePopup = GameObject.Instantiate(normalCoinStorePopup) as GameObject;
-		spawnedCoinStorePopup.transform.SetParent(canvas.gameObject.transform, false);
+		GameObject normalAddDiamondsPopup = Resources.Load<GameObject>("AddDiamondsPopup");
+		GameObject spawnedAddDiamondsPopup = GameObject.Instantiate(normalAddDiamondsPopup) as GameObject;
+		spawnedAddDiamondsPopup.transform.SetParent(canvas.gameObject.transform, false);
 	}
 	/// <summary>
 	/// Button numbers 2 to 5 map to Purchaser items 12 to 15. Any other number only plays the
@@ -1169,9 +1169,9 @@ public class MapController : MonoBehaviour {
 		{
 			PlayerPrefs.SetString(SharedPreferences.CurrentScene, "RestaurantsLayer");
 			Canvas canvas = GameObject.Find("Canvas").GetComponent<Canvas>();
-			GameObject normalCoinStorePopup = Resources.Load<GameObject>("NoLifePopup");
-			GameObject spawnedCoinStorePopup = GameObject.Instantiate(normalCoinStorePopup) as GameObject;
-			spawnedCoinStorePopup.transform.SetParent(canvas.gameObject.transform, false);
+			GameObject normalNoLifePopup = Resources.Load<GameObject>("NoLifePopup");
+			GameObject spawnedNoLifePopup = GameObject.Instantiate(normalNoLifePopup) as GameObject;
+			spawnedNoLifePopup.transform.SetParent(canvas.gameObject.transform, false);
 		}
 	}
 

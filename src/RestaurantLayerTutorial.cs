@@ -44,7 +44,7 @@ public class RestaurantLayerTutorial : MonoBehaviour
     {
         // Each step locks input first; only step 2 unlocks it again.
         TouchRes(false);
-        Vector2 vec2 = new Vector2(0, 0);
+        Vector2 viewportPosition = new Vector2(0, 0);
         Vector2 WorlPos = new Vector2(0, 0);
         // Every step, the final one too, restarts the fill of the next button.
         NextButtonStyle();
@@ -53,10 +53,10 @@ public class RestaurantLayerTutorial : MonoBehaviour
             case 0:
                 NextButton.SetActive(true);
                 spot.gameObject.SetActive(true); 
-                vec2 = Cam.WorldToViewportPoint(UnlockedRes.transform.position);
+                viewportPosition = Cam.WorldToViewportPoint(UnlockedRes.transform.position);
                 // Turns viewport 0..1 into an offset from the canvas centre; e.g. x 0.75 on an
                 // 800-wide canvas gives 600 - 400 = 200.
-                WorlPos = new Vector2(((vec2.x * CanvasRect.sizeDelta.x) - (CanvasRect.sizeDelta.x * 0.5f)), ((vec2.y * CanvasRect.sizeDelta.y) - (CanvasRect.sizeDelta.y * 0.5f)));
+                WorlPos = new Vector2(((viewportPosition.x * CanvasRect.sizeDelta.x) - (CanvasRect.sizeDelta.x * 0.5f)), ((viewportPosition.y * CanvasRect.sizeDelta.y) - (CanvasRect.sizeDelta.y * 0.5f)));
                 spot.anchoredPosition = WorlPos;
                 TutImg.gameObject.SetActive(true);
                 TutText.GetComponent<Text>().text = "Its your 1st Restaurant to Run";

@@ -12,14 +12,12 @@ public class SBRPopup : MonoBehaviour {
 		// The store address comes from PlayerPrefs.
 		Application.OpenURL (PlayerPrefs.GetString (SharedPreferences.packageURL));
 		FacebookManager.Instance.FBAnalyticsSbrRate ("Sbr Rate Us", "RateUs Button Pressed", true, false);
-		int coins = 0;
-		coins = PlayerPrefs.GetInt (SharedPreferences.coinsCount, 0);
+		int coins = PlayerPrefs.GetInt (SharedPreferences.coinsCount, 0);
 		coins += PlayerPrefs.GetInt(SharedPreferences.SBR_coins, 500);
 		PlayerPrefs.SetInt (SharedPreferences.coinsCount, coins);
-		// The same variable is reused for the gem total.
-		coins = PlayerPrefs.GetInt (SharedPreferences.diamondsCount, 0);
-		coins += PlayerPrefs.GetInt(SharedPreferences.SBR_gems, 10);
-		PlayerPrefs.SetInt (SharedPreferences.diamondsCount, coins);
+		int gems = PlayerPrefs.GetInt (SharedPreferences.diamondsCount, 0);
+		gems += PlayerPrefs.GetInt(SharedPreferences.SBR_gems, 10);
+		PlayerPrefs.SetInt (SharedPreferences.diamondsCount, gems);
 		Destroy (this.gameObject);
 	}
 	public void OnNoPressed () {

@@ -937,8 +937,8 @@ public class TutorialControllerBake : MonoBehaviour {
 	{
 		TutorialImgTopRight.SetActive (false);
 		TutorialImgMid.SetActive (true);
-		GameObject customer = GameObject.FindGameObjectWithTag("trashbin");
-		Vector2 screenCord = Cam.WorldToViewportPoint (customer.transform.position);
+		GameObject trashBin = GameObject.FindGameObjectWithTag("trashbin");
+		Vector2 screenCord = Cam.WorldToViewportPoint (trashBin.transform.position);
 		Vector2 temp = new Vector2 ( screenCord.x * CanvasRect.sizeDelta.x - CanvasRect.sizeDelta.x * 0.5f,
 			screenCord.y * CanvasRect.sizeDelta.y - CanvasRect.sizeDelta.y * 0.5f);
 		bright.anchoredPosition = temp;
@@ -954,7 +954,7 @@ public class TutorialControllerBake : MonoBehaviour {
         else
             textToSet = "Wrong dressing need to throw item in trash";
 
-		tutorialArrow.transform.position = new Vector3 (customer.transform.position.x, customer.transform.position.y + 2, tutorialArrow.transform.position.z);
+		tutorialArrow.transform.position = new Vector3 (trashBin.transform.position.x, trashBin.transform.position.y + 2, tutorialArrow.transform.position.z);
 		TextBoxMid.GetComponent<Text>().text = textToSet;
 		stepID++;
 		StartCoroutine (ChangeBasicTutorialFinishingStep (0.5f));
@@ -977,13 +977,13 @@ public class TutorialControllerBake : MonoBehaviour {
 	public void RunSideOrderTutorialFinishingSteps ()
 	{
 		PauseTimeForFinishingSteps ();
-		GameObject customer = GameObject.Find ("SideOrder/SideOrderDish");
+		GameObject sideOrderDish = GameObject.Find ("SideOrder/SideOrderDish");
 		// The sprite path includes the restaurant number and the current stepID; a missing
 		// resource loads null and leaves the sprite empty.
 		string imgPath = "GUI/Restaurant-" + MapController.selectedRestaurant + "/Tutorial/Bake/tutorialDescription" + stepID;
 		tutorialArrow.transform.GetChild (0).gameObject.SetActive (false);
 		tutorialArrow.transform.GetChild (1).transform.GetComponent<SpriteRenderer> ().sprite = Resources.Load<Sprite>(imgPath);
-		tutorialArrow.transform.position = new Vector3 (customer.transform.position.x, customer.transform.position.y + 2, tutorialArrow.transform.position.z);
+		tutorialArrow.transform.position = new Vector3 (sideOrderDish.transform.position.x, sideOrderDish.transform.position.y + 2, tutorialArrow.transform.position.z);
 		StartCoroutine (TutorialFinished (0.5f));
 	}
 

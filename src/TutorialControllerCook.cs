@@ -248,7 +248,7 @@ public class TutorialControllerCook : MonoBehaviour
     /// </summary>
     void DisableAllTouchableObjects(bool value)
     {
-        bool b = !value;
+        bool valueToSet = !value;
 
         for (int i = 0; i < allTouchableObjects.Length; i++)
         {
@@ -257,7 +257,7 @@ public class TutorialControllerCook : MonoBehaviour
             MonoBehaviour[] comps = allTouchableObjects[i].GetComponents<MonoBehaviour>();
             for (int j = 0; j < comps.Length; j++)
             {
-                comps[j].enabled = b;
+                comps[j].enabled = valueToSet;
             }
         }
     }
@@ -1047,7 +1047,7 @@ public class TutorialControllerCook : MonoBehaviour
     {
         PauseTimeForFinishingSteps();
 
-        GameObject customer = GameObject.Find("SideOrder/SideOrderDish");
+        GameObject sideOrderDish = GameObject.Find("SideOrder/SideOrderDish");
 
         // The sprite is loaded by path, built from the restaurant number and stepID. For
         // restaurant 2 at step 1, the path is GUI/Restaurant-2/Tutorial/Cook/tutorialDescription1.
@@ -1057,7 +1057,7 @@ public class TutorialControllerCook : MonoBehaviour
 
         tutorialArrow.transform.GetChild(1).transform.GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>(iconPath);
 
-        tutorialArrow.transform.position = new Vector3(customer.transform.position.x, customer.transform.position.y + 2f, tutorialArrow.transform.position.z);
+        tutorialArrow.transform.position = new Vector3(sideOrderDish.transform.position.x, sideOrderDish.transform.position.y + 2f, tutorialArrow.transform.position.z);
 
         StartCoroutine(TutorialFinished(0.5f));
     }

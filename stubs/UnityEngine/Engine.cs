@@ -12,7 +12,7 @@ namespace UnityEngine.StandIn
     public static class Engine
     {
         public const float FrameTime = 0.02f;
-        const double Step02 = 0.02, Eps = 1e-6;
+        const double FrameStep = 0.02, Eps = 1e-6;
         const BindingFlags AnyInstance = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
         static readonly List<GameObject> all = new List<GameObject>();
@@ -71,7 +71,7 @@ namespace UnityEngine.StandIn
 
         public static void Run(float seconds)
         {
-            int n = (int)Math.Round(seconds / Step02);
+            int n = (int)Math.Round(seconds / FrameStep);
             for (int i = 0; i < n; i++) Frame();
         }
 
@@ -79,8 +79,8 @@ namespace UnityEngine.StandIn
         {
             Time.frameCount++;
             Time.deltaTime = FrameTime * Time.timeScale;
-            Time.now += Step02 * Time.timeScale;
-            Time.unscaled += Step02;
+            Time.now += FrameStep * Time.timeScale;
+            Time.unscaled += FrameStep;
             Input.mouseDown = MouseHeld && !prevHeld;
             Input.mouseUp = !MouseHeld && prevHeld;
             (Input.keysDown, nextDown) = (nextDown, new HashSet<KeyCode>());
