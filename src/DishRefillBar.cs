@@ -69,19 +69,18 @@ public class DishRefillBar : MonoBehaviour {
 	}
 		
 	/// <summary>
-	/// Adds 0.01 of fill per step: about 100 steps, roughly 10 seconds at 0.1 s, much faster once
-	/// paid with gems. The nominal step count and division are not used to pace it.
+	/// Adds 0.01 of fill per step up to a full bar: about 100 steps, roughly 10 seconds at 0.1 s,
+	/// much faster once paid with gems.
 	/// </summary>
 	IEnumerator FillLoadingbar(int index)
 	{   
 		float loadingAmount=0.0f;
-		int NoOfStepsToComplete = 4;
-		float division = (float)1.0f;
+		float fullAmount = 1.0f;
 		float Speed = 0.1f;
 		// Items are added once, when the bar completes.
 
 
-		while (loadingAmount <=division)
+		while (loadingAmount <=fullAmount)
 		{
 			// Checked every step, so paying with gems while the bar is filling speeds up the rest
 			// of the fill.
