@@ -74,10 +74,9 @@ public static class RestaurantScene
         refill.RefillBtn = new GameObject[4];
         refill.GemsBtn = new GameObject[4];
         refill.EmptyTray = new GameObject[4];
-        int[] trayOf = { 0, 1, 2, 3 };
         for (int i = 0; i < 4; i++)
         {
-            float x = trays[trayOf[i]].transform.position.x;
+            float x = trays[i].transform.position.x;
             refill.RefillBtn[i] = Build.Obj("Refill0" + (i + 1), refillButtons, false).At(x, -3.1f);
             refill.RefillBtn[i].Wire(refill, "RefillButtonPressed", i);
             refill.MainRefillBar[i] = Build.Obj("Bar0" + (i + 1), refillBars, false).At(x, -3.1f);

@@ -391,8 +391,7 @@ public class MainGameController : MonoBehaviour
     {
         // GetLength(0) counts the rows of the level's order table. A level index outside the table
         // throws.
-        int total = GameData.customersOrder[LevelsController.selectedLevel].GetLength(0);
-        return total;
+        return GameData.customersOrder[LevelsController.selectedLevel].GetLength(0);
     }
 
     private void InitSideOrderForEveryLevel()
@@ -755,7 +754,7 @@ public class MainGameController : MonoBehaviour
             // Marking the coins as collected frees the seat for the next customer, even though the
             // player did not pick the coins up.
             PlayerPrefs.SetString(SharedPreferences.isCoinsCollected[0], "true");
-            GameObject sparkles = Instantiate(AnimSparkle, CollectableCoins[0].gameObject.transform.position + new Vector3(3f, 1.33f, -0.8f), Quaternion.Euler(270, 180, 0)) as GameObject;
+            Instantiate(AnimSparkle, CollectableCoins[0].gameObject.transform.position + new Vector3(3f, 1.33f, -0.8f), Quaternion.Euler(270, 180, 0));
             CollectableCoins[0].SetActive(false);
             GameObject.Find("PickCoins").gameObject.transform.Find("Coins00").gameObject.SetActive(false);
 
@@ -764,7 +763,7 @@ public class MainGameController : MonoBehaviour
         {
             yield return new WaitForSeconds(2f);
             PlayerPrefs.SetString(SharedPreferences.isCoinsCollected[1], "true");
-            GameObject sparkles = Instantiate(AnimSparkle, CollectableCoins[1].gameObject.transform.position + new Vector3(3f, 1.33f, -0.8f), Quaternion.Euler(270, 180, 0)) as GameObject;
+            Instantiate(AnimSparkle, CollectableCoins[1].gameObject.transform.position + new Vector3(3f, 1.33f, -0.8f), Quaternion.Euler(270, 180, 0));
             CollectableCoins[1].SetActive(false);
             GameObject.Find("PickCoins").gameObject.transform.Find("Coins01").gameObject.SetActive(false);
         }
@@ -774,7 +773,7 @@ public class MainGameController : MonoBehaviour
             PlayerPrefs.SetString(SharedPreferences.isCoinsCollected[2], "true");
             // Seats 2 and 3 use the mirrored sparkle, with a different offset and rotation from
             // seats 0 and 1.
-            GameObject sparklesOpposite = Instantiate(AnimSparkleOpposite, CollectableCoins[2].gameObject.transform.position + new Vector3(0f, 1.33f, -0.8f), Quaternion.Euler(270, 270, 0)) as GameObject;
+            Instantiate(AnimSparkleOpposite, CollectableCoins[2].gameObject.transform.position + new Vector3(0f, 1.33f, -0.8f), Quaternion.Euler(270, 270, 0));
             CollectableCoins[2].SetActive(false);
             GameObject.Find("PickCoins").gameObject.transform.Find("Coins02").gameObject.SetActive(false);
         }
@@ -782,7 +781,7 @@ public class MainGameController : MonoBehaviour
         {
             yield return new WaitForSeconds(2f);
             PlayerPrefs.SetString(SharedPreferences.isCoinsCollected[3], "true");
-            GameObject sparklesOpposite = Instantiate(AnimSparkleOpposite, CollectableCoins[3].gameObject.transform.position + new Vector3(0f, 1.33f, -0.8f), Quaternion.Euler(270, 270, 0)) as GameObject;
+            Instantiate(AnimSparkleOpposite, CollectableCoins[3].gameObject.transform.position + new Vector3(0f, 1.33f, -0.8f), Quaternion.Euler(270, 270, 0));
             CollectableCoins[3].SetActive(false);
             GameObject.Find("PickCoins").gameObject.transform.Find("Coins03").gameObject.SetActive(false);
         }
@@ -913,7 +912,7 @@ public class MainGameController : MonoBehaviour
 
         if (PlayerPrefs.GetString(SharedPreferences.isTimerStopped) != "true")
         {
-            timeText.GetComponent<UnityEngine.UI.Text>().text = remainingTime.ToString();
+            timeText.GetComponent<UnityEngine.UI.Text>().text = remainingTime;
         }
         else
         {
@@ -1028,9 +1027,6 @@ public class MainGameController : MonoBehaviour
 
         int gameOverCounter = PlayerPrefs.GetInt(SharedPreferences.gameOverCounter, 0);
         int gameOverCounterSo = PlayerPrefs.GetInt(SharedPreferences.gameOverCounterSO, 0);
-        int rateCounter = PlayerPrefs.GetInt(SharedPreferences.rateCounter, 0);
-        int alertafterCounter = PlayerPrefs.GetInt(SharedPreferences.alertcounterafterno, 0);
-        int SOcounter = PlayerPrefs.GetInt(SharedPreferences.SOcounter, 0);
         int AdsPopupCounter = PlayerPrefs.GetInt(SharedPreferences.newRemoveAdsCounter, 0);
 
         // The guard keeps the game-over counters from growing twice in the same level.
@@ -1225,8 +1221,7 @@ public class MainGameController : MonoBehaviour
             // restaurant. Clearing it in an older restaurant does nothing.
             if (LevelsController.selectedLevel == 29 && MapController.selectedRestaurant == latestRestroUnlocked)
             {
-                int newLatestRestroUnlocked = latestRestroUnlocked + 1;
-                PlayerPrefs.SetInt(SharedPreferences.latestUnlockedRestaurant, newLatestRestroUnlocked);
+                PlayerPrefs.SetInt(SharedPreferences.latestUnlockedRestaurant, latestRestroUnlocked + 1);
             }
             #region FacebookPopup
             PlayerPrefs.SetString("title", "Hey! I've Just Completed the Level # " + (LevelsController.selectedLevel + 1) + " of Restaurant " + PlayerPrefs.GetString(SharedPreferences.restaurantName[MapController.selectedRestaurant]));
@@ -1239,9 +1234,6 @@ public class MainGameController : MonoBehaviour
         {
             Debug.Log("better luck next time :((((");
             playSfx(loseSfx);
-            // missionMissed is the amount short of the target. For example, a mission of 75 with
-            // 60 earned gives 15.
-            int missionMissed = (mission - totalMoneyMade);
             GameEndTextMoney.text = "$" + moneyMade.ToString();
             GameEndTextGem.text = 0.ToString();
             #region LEVELS AND PERFORMANCE
@@ -1610,9 +1602,7 @@ public class MainGameController : MonoBehaviour
 
             // Freezing time extends gameTimer by the freeze length. Since the display is gameTimer
             // minus elapsed time, the count appears to hold still for that long.
-            float timer = MainGameController.gameTimer;
-            timer += GameData.NoOfSecondsToStopGameTimer;
-            MainGameController.gameTimer = timer;
+            MainGameController.gameTimer += GameData.NoOfSecondsToStopGameTimer;
             PlayerPrefs.SetString(SharedPreferences.isTimerStopped, "true");
             GetComponent<TimerClock>().enabled = true;
             // The freeze ends after the same number of seconds it added, which clears the flag and
@@ -1637,9 +1627,7 @@ public class MainGameController : MonoBehaviour
     {
         // Adding 30 s to gameTimer offsets the time the tutorial takes. The stopped flag makes the
         // display read "Freezed" instead of a number.
-        float timer = MainGameController.gameTimer;
-        timer += 30;
-        MainGameController.gameTimer = timer;
+        MainGameController.gameTimer += 30;
         PlayerPrefs.SetString(SharedPreferences.isTimerStopped, "true");
 
     }

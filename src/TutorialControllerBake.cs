@@ -224,15 +224,13 @@ public class TutorialControllerBake : MonoBehaviour {
 	/// </summary>
 	public void RunBasicTutorialWithStepID(int id)
 	{
-		int idToSet = id;
 		Vector3 arrowPosition = tutorialArrow.transform.position;
-		string iStr = string.Empty;
 		string textToSet = string.Empty;
 		PlayerPrefs.SetString (SharedPreferences.canTimeStart,"false");
         MonoBehaviour[] mono;
         Vector2 screenCord;
         Vector2 temp;
-        switch (idToSet)
+        switch (id)
 		{
 			case 1:
                     TutorialImgTopRight.SetActive (true);
@@ -771,7 +769,6 @@ public class TutorialControllerBake : MonoBehaviour {
 			default:
                         // An unknown step sets an empty text, which clears the top-right hint; the
                         // arrow stays where it was.
-                        idToSet = 0;
 				break;
 		}
 
@@ -788,10 +785,8 @@ public class TutorialControllerBake : MonoBehaviour {
 	/// </summary>
 	public void RunSideOrderTutorialWithStepID(int id)
 	{
-		int idToSet = id;
 		Vector3 arrowPosition = tutorialArrow.transform.position;
-		string iStr = string.Empty;
-		switch (idToSet)
+		switch (id)
 		{
 			case 7:
 				sideOrder = GameObject.Find ("SideOrder/SideOrderDish");
@@ -943,7 +938,6 @@ public class TutorialControllerBake : MonoBehaviour {
 			screenCord.y * CanvasRect.sizeDelta.y - CanvasRect.sizeDelta.y * 0.5f);
 		bright.anchoredPosition = temp;
 
-		string iStr = string.Empty;
 		string textToSet = string.Empty;
 
         // Any type other than Basic gets the dressing wording.
@@ -967,7 +961,6 @@ public class TutorialControllerBake : MonoBehaviour {
 	IEnumerator ChangeBasicTutorialFinishingStep(float delay) {
 		yield return new WaitForSeconds(delay);
 		bright.gameObject.SetActive (false);
-		GameObject customer = GameObject.Find ("KitchenWare/1_1");
 		TutorialImgMid.GetComponent<RectTransform> ().position = new Vector3 (TutorialImgMid.GetComponent<RectTransform> ().position.x, TutorialImgMid.GetComponent<RectTransform> ().position.y - 50.0f, TutorialImgMid.GetComponent<RectTransform> ().position.z);
 		tutorialArrow.transform.GetChild (0).gameObject.SetActive (false);
 
@@ -1083,30 +1076,26 @@ public class TutorialControllerBake : MonoBehaviour {
 	/// </summary>
 	public void HighLight1stStove()
 	{
-		Vector3 arrowPosition = tutorialArrow.transform.position;
 
 		dragArrow.gameObject.SetActive (false);
 		Vector2 screenCord = Cam.WorldToViewportPoint (StoveMain.transform.position);
 		Vector2 temp = new Vector2 ( screenCord.x * CanvasRect.sizeDelta.x - CanvasRect.sizeDelta.x * 0.5f,
 			screenCord.y * CanvasRect.sizeDelta.y - CanvasRect.sizeDelta.y * 0.5f);
 
-		arrowPosition = new Vector3 (StoveMain.transform.position.x - 0.5f, StoveMain.transform.position.y + 2, tutorialArrow.transform.position.z);
-		tutorialArrow.transform.position = arrowPosition;
+		tutorialArrow.transform.position = new Vector3 (StoveMain.transform.position.x - 0.5f, StoveMain.transform.position.y + 2, tutorialArrow.transform.position.z);
 		bright.anchoredPosition = temp;
 		TextBoxTopRight.GetComponent<Text>().text = "Wait Its Baking";
 	}
 
 	public void HighLight2ndStove()
 	{
-		Vector3 arrowPosition = tutorialArrow.transform.position;
 
 		dragArrow.gameObject.SetActive (false);
 		Vector2 screenCord = Cam.WorldToViewportPoint (StoveEntree.transform.position);
 		Vector2 temp = new Vector2 ( screenCord.x * CanvasRect.sizeDelta.x - CanvasRect.sizeDelta.x * 0.5f,
 			screenCord.y * CanvasRect.sizeDelta.y - CanvasRect.sizeDelta.y * 0.5f);
 
-		arrowPosition = new Vector3 (StoveEntree.transform.position.x - 0.5f, StoveEntree.transform.position.y + 2, tutorialArrow.transform.position.z);
-		tutorialArrow.transform.position = arrowPosition;
+		tutorialArrow.transform.position = new Vector3 (StoveEntree.transform.position.x - 0.5f, StoveEntree.transform.position.y + 2, tutorialArrow.transform.position.z);
 		bright.anchoredPosition = temp;
 		TextBoxTopRight.GetComponent<Text>().text = "Wait Its Baking";
 	}

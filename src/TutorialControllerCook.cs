@@ -269,15 +269,13 @@ public class TutorialControllerCook : MonoBehaviour
     /// </summary>
     public void RunBasicTutorialWithStepID(int id)
     {
-        int i = id;
         Vector3 desiredTutorialArrowPos = tutorialArrow.transform.position;
         string message = string.Empty;
-        string key = string.Empty;
         // Keeps the game timer from starting while a step is shown; the lesson-ending paths set
         // this back to "true".
         PlayerPrefs.SetString(SharedPreferences.canTimeStart, "false");
 
-        switch (i)
+        switch (id)
         {
             case 1:
                 mainIngredientPart1 = GameObject.Find("IngredientsHolder/Ingredient-01");
@@ -821,7 +819,6 @@ public class TutorialControllerCook : MonoBehaviour
 
                 break;
             default:
-                i = 0;
                 break;
         }
 
@@ -836,9 +833,6 @@ public class TutorialControllerCook : MonoBehaviour
     public void RunSideOrderTutorialWithStepID(int id)
     {
         Debug.Log("/////RunSideOrderTutorialWithStepID/////");
-        int i = id;
-        Vector3 desiredTutorialArrowPos = tutorialArrow.transform.position;
-        string message = string.Empty;
 
         sideOrder = GameObject.Find("SideOrder/SideOrderDish");
         MonoBehaviour[] comps = sideOrder.GetComponents<MonoBehaviour>();
@@ -848,8 +842,7 @@ public class TutorialControllerCook : MonoBehaviour
         }
 
 
-        desiredTutorialArrowPos = new Vector3(sideOrder.transform.position.x, sideOrder.transform.position.y + 2f, tutorialArrow.transform.position.z);
-        tutorialArrow.transform.position = desiredTutorialArrowPos;
+        tutorialArrow.transform.position = new Vector3(sideOrder.transform.position.x, sideOrder.transform.position.y + 2f, tutorialArrow.transform.position.z);
     }
 
     /// <summary>
@@ -1006,7 +999,6 @@ public class TutorialControllerCook : MonoBehaviour
         bright.anchoredPosition = WorldObject_ScreenPosition;
 
         string message = string.Empty;
-        string key = string.Empty;
 
         if (tutorialType == TutorialType.Tut_Basic)
         {
@@ -1034,7 +1026,6 @@ public class TutorialControllerCook : MonoBehaviour
     {
         yield return new WaitForSeconds(delay);
         bright.gameObject.SetActive(false);
-        GameObject customer = GameObject.Find("KitchenWare/1_1");
 
         // Moves the popup down 50 units. The move adds to whatever position the popup already had,
         // so it stacks if this runs more than once.
@@ -1159,11 +1150,9 @@ public class TutorialControllerCook : MonoBehaviour
     public void HighLight1stStove()
     {
         
-        Vector3 desiredTutorialArrowPos = tutorialArrow.transform.position;
         Vector2 ViewportPosition = Cam.WorldToViewportPoint(StoveMain.transform.position);
         Vector2 WorldObject_ScreenPosition = new Vector2(ViewportPosition.x * CanvasRect.sizeDelta.x - CanvasRect.sizeDelta.x * 0.5f, ViewportPosition.y * CanvasRect.sizeDelta.y - CanvasRect.sizeDelta.y * 0.5f);
-        desiredTutorialArrowPos = new Vector3(StoveMain.transform.position.x - 0.5f, StoveMain.transform.position.y + 2f, tutorialArrow.transform.position.z);
-        tutorialArrow.transform.position = desiredTutorialArrowPos;
+        tutorialArrow.transform.position = new Vector3(StoveMain.transform.position.x - 0.5f, StoveMain.transform.position.y + 2f, tutorialArrow.transform.position.z);
         bright.anchoredPosition = WorldObject_ScreenPosition;
         TextBoxTopRight.GetComponent<Text>().text = "Wait Its Cooking";
 
@@ -1171,11 +1160,9 @@ public class TutorialControllerCook : MonoBehaviour
 
     public void HighLight2ndStove()
     {
-        Vector3 desiredTutorialArrowPos = tutorialArrow.transform.position;
         Vector2 ViewportPosition = Cam.WorldToViewportPoint(StoveEntree.transform.position);
         Vector2 WorldObject_ScreenPosition = new Vector2(ViewportPosition.x * CanvasRect.sizeDelta.x - CanvasRect.sizeDelta.x * 0.5f, ViewportPosition.y * CanvasRect.sizeDelta.y - CanvasRect.sizeDelta.y * 0.5f);
-        desiredTutorialArrowPos = new Vector3(StoveEntree.transform.position.x - 0.5f, StoveEntree.transform.position.y + 2f, tutorialArrow.transform.position.z);
-        tutorialArrow.transform.position = desiredTutorialArrowPos;
+        tutorialArrow.transform.position = new Vector3(StoveEntree.transform.position.x - 0.5f, StoveEntree.transform.position.y + 2f, tutorialArrow.transform.position.z);
         bright.anchoredPosition = WorldObject_ScreenPosition;
         TextBoxTopRight.GetComponent<Text>().text = "Wait Its Cooking";
 
