@@ -10,8 +10,7 @@ public class GameData : MonoBehaviour
 {
 	public static Int32 totalRestaurants = 5;
 	/// <summary>
-	/// Changing this at runtime does not resize the arrays already created from it. The loops below
-	/// stop at the literal 20, so both must be changed together.
+	/// Changing this at runtime does not resize the arrays already created from it.
 	/// </summary>
 	public static Int32 totalLevels = 20;
 	public static Int32 totalItems = 9;
@@ -166,7 +165,7 @@ public class GameData : MonoBehaviour
 	{
 		TimePerLevelPlist [0] = 120.0f;
 		// Starts at 1 so that the value set for index 0 is kept.
-		for (int i = 1; i < 20; i++)
+		for (int i = 1; i < totalLevels; i++)
 		{
 			TimePerLevelPlist [i] = 140.0f;
 		}
@@ -201,8 +200,7 @@ public class GameData : MonoBehaviour
 	private void InitTimePerLevelAfterUpdate()
 	{
 
-		// Bound is the literal 20, not totalLevels.
-		for (int i = 0; i < 20; i++)
+		for (int i = 0; i < totalLevels; i++)
 		{
 			// With no saved time, 123 + 30 = 153 seconds.
 			TimePerLevelWith30Update[i] = TimePerLevel[i] + 30;

@@ -113,23 +113,23 @@ public static class SharedPreferences
 	/// </summary>
 	public static string lifeCount = "lifeCount";
 	
-	public static string[] individualRestaurantsXp = Table("individualRestaurantsXp", 5);
+	public static string[] individualRestaurantsXp = Table("individualRestaurantsXp", GameData.totalRestaurants);
 	public static string[] isCoinsCollected = Table("isCoinsCollected", 4);
 	public static string[] isCustomerLeaving = Table("isCustomerLeaving", 4);
 	public static string[] isRefillBarActive = Table("isRefillBarActive", 4);
-	public static string[] KitchUpgradeTut = Table("KitchUpgradeTut", 5);
+	public static string[] KitchUpgradeTut = Table("KitchUpgradeTut", GameData.totalRestaurants);
 	public static string[] RefillWithGems = Table("RefillWithGems", 4);
-	public static string[] restaurantName = Table("restaurantName", 5);
-	public static string[] SideOrderTut = Table("SideOrderTut", 5);
-	public static string[] TargetTime = Table("TargetTime", 20);
+	public static string[] restaurantName = Table("restaurantName", GameData.totalRestaurants);
+	public static string[] SideOrderTut = Table("SideOrderTut", GameData.totalRestaurants);
+	public static string[] TargetTime = Table("TargetTime", GameData.totalLevels);
 	
-	public static string[,] drinksMaxCounts = Table("drinksMaxCounts", 5, 3);
-	public static string[,] mainIngredientsMaxCounts = Table("mainIngredientsMaxCounts", 5, 4);
-	public static string[,] restaurantAndLevels = Table("restaurantAndLevels", 5, 21);
-	public static string[,] sideOrderMaxCounts = Table("sideOrderMaxCounts", 5, 1);
-	public static string[,] specialUpgrades = Table("specialUpgrades", 5, 4);
-	public static string[,] TargetScore = Table("TargetScore", 20, 3);
-	public static string[,] tutorialCompleted = Table("tutorialCompleted", 5, 6);
+	public static string[,] drinksMaxCounts = Table("drinksMaxCounts", GameData.totalRestaurants, 3);
+	public static string[,] mainIngredientsMaxCounts = Table("mainIngredientsMaxCounts", GameData.totalRestaurants, 4);
+	public static string[,] restaurantAndLevels = Table("restaurantAndLevels", GameData.totalRestaurants, 21);
+	public static string[,] sideOrderMaxCounts = Table("sideOrderMaxCounts", GameData.totalRestaurants, 1);
+	public static string[,] specialUpgrades = Table("specialUpgrades", GameData.totalRestaurants, 4);
+	public static string[,] TargetScore = Table("TargetScore", GameData.totalLevels, 3);
+	public static string[,] tutorialCompleted = Table("tutorialCompleted", GameData.totalRestaurants, 6);
 	
 	static string[] Table(string name, int count)
 	{

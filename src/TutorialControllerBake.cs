@@ -158,7 +158,7 @@ public class TutorialControllerBake : MonoBehaviour {
 		switch(tutorialType)
 		{
 		case TutorialType.Tut_Basic:
-			tutorialTypeID = 0;
+			tutorialTypeID = (int)TutorialType.Tut_Basic;
 			RunBasicTutorialWithStepID (stepID);
 			break;
 		
@@ -167,7 +167,7 @@ public class TutorialControllerBake : MonoBehaviour {
 			break;
 		
 		case TutorialType.Tut_SideOrder:
-			tutorialTypeID = 2;
+			tutorialTypeID = (int)TutorialType.Tut_SideOrder;
 			RunSideOrderTutorialWithStepID (stepID);
 			break;
 		
@@ -198,7 +198,7 @@ public class TutorialControllerBake : MonoBehaviour {
 		TutorialImgMid.SetActive (false);
 		bright.gameObject.SetActive (false);
 		TutorialImgTopRight.SetActive (true);
-		tutorialTypeID = 1;
+		tutorialTypeID = (int)TutorialType.Tut_Dressing;
 		RunBasicTutorialWithStepID (stepID);
 	}
 	/// <summary>

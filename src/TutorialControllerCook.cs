@@ -193,7 +193,7 @@ public class TutorialControllerCook : MonoBehaviour
         {
             case TutorialType.Tut_Basic:
 
-                tutorialTypeID = 0;
+                tutorialTypeID = (int)TutorialType.Tut_Basic;
                 Debug.LogError("-->BASIC<--");
                 TutorialImgTopRight.SetActive(true);
                 RunBasicTutorialWithStepID(stepID);
@@ -207,7 +207,7 @@ public class TutorialControllerCook : MonoBehaviour
                 break;
             case TutorialType.Tut_SideOrder:
 
-                tutorialTypeID = 2;
+                tutorialTypeID = (int)TutorialType.Tut_SideOrder;
                 RunSideOrderTutorialWithStepID(stepID);
 
                 break;
@@ -239,7 +239,7 @@ public class TutorialControllerCook : MonoBehaviour
         TutorialImgMid.SetActive(false);
         bright.gameObject.SetActive(false);
         TutorialImgTopRight.SetActive(true);
-        tutorialTypeID = 1;
+        tutorialTypeID = (int)TutorialType.Tut_Dressing;
         RunBasicTutorialWithStepID(stepID);
     }
 
